@@ -46,9 +46,9 @@ public class TenantCallSettingsController(
   /// <param name="cancellationToken"></param>
   /// <returns></returns>
   [HttpGet]
-  [ProducesResponseType(typeof(UamGenericResponse<TenantCallSettingData>), 200)]
-  [ProducesResponseType(typeof(UamGenericResponse<TenantCallSettingData>), 400)]
-  [ProducesResponseType(typeof(UamGenericResponse<TenantCallSettingData>), 500)]
+  [ProducesResponseType(typeof(UamGenericResponse<TenantCallSettingsData>), 200)]
+  [ProducesResponseType(typeof(UamGenericResponse<TenantCallSettingsData>), 400)]
+  [ProducesResponseType(typeof(UamGenericResponse<TenantCallSettingsData>), 500)]
   public async Task<IActionResult> GetTenantCallSettings(CancellationToken cancellationToken = default)
   {
     // Discovery runs on every request. A null result is the only availability check made before

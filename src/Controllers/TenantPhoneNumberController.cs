@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Mvc;
 using CYVITIX.Service.Base.Services.Discovery;
 using Microsoft.AspNetCore.Authorization;
-using CYVITIX.Service.Base.Items;
 using CYVITIX.Service.Base.Services.Context;
 using Microsoft.Extensions.Logging;
 using CYVITIX.Service.Base.Models.Responses;

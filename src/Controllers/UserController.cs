@@ -6,7 +6,6 @@ using CYVITIX.Service.Base.Models;
 using CYVITIX.Service.Base.Models.Responses;
 using CYVITIX.Service.Base.Services.Context;
 using CYVITIX.Service.Base.Services.Discovery;
-using CYVITIX.Service.Helpers;
 using CYVITIX.Uam.Contract.Models;
 using CYVITIX.Uam.Contract.Models.Data;
 using CYVITIX.Uam.Contract.Services;
@@ -362,8 +361,8 @@ public class UserController : ApiController
         if (audioFile != null && audioFile.Length > 0)
         {
             // The file is checked before any bytes are read, so a rejected part costs no copy.
-            // requireWav is false, so non-WAV files are not refused on that ground alone.
-            var contentTypeError = VoicemailMediaConstraints.GetFilePartErrorMessage(audioFile, requireWav: false);
+            // isRequired is false; any of the allowed audio formats passes, not only WAV.
+            var contentTypeError = VoicemailMediaConstraints.GetFilePartErrorMessage(audioFile, isRequired: false);
             if (contentTypeError != null)
             {
                 // This 400 body is an anonymous object with a single "error" field, not an

@@ -15,7 +15,6 @@ using CYVITIX.Service.Base.Models;
 using CYVITIX.Service.Base.Models.Responses;
 using CYVITIX.Service.Base.Services.Context;
 using CYVITIX.Service.Base.Services.Discovery;
-using CYVITIX.Service.Base.Services.Interfaces;
 
 namespace CYVITIX.Uam.Contract.Controllers.v2;
 
@@ -367,7 +366,7 @@ public class TenantSettingsController(
             // zero-length one, both the bytes and the name stay null, so the command carries no
             // audio, whatever DataFileName the client supplied.
             string? dataFileName = audioFile is not null && audioFile.Length > 0
-                ? Helpers.VoicemailFileNameHelper.ResolveForUpload(request.DataFileName, audioFile.FileName)
+                ? Helpers.VoicemailFileNameHelper.ResolveForUpload(request.DataFileName, audioFile.FileName, null)
                 : null;
 
             if (dataFileName is not null)
@@ -1047,9 +1046,9 @@ public class TenantSettingsController(
     /// </summary>
     private static async Task<byte[]> ProcessAudioFileAsync(IFormFile audioFile, CancellationToken cancellationToken)
     {
-        // A non-null message means the file breaks a constraint. The call passes isUpdate: true,
-        // so the update rules apply here rather than any rules used when a tenant is created.
-        string? errorMessage = Validation.VoicemailMediaConstraints.GetFilePartErrorMessage(audioFile, isUpdate: true);
+        // A non-null message means the file breaks a constraint. The call passes isRequired: false,
+        // as an update may leave the audio out.
+        string? errorMessage = Validation.VoicemailMediaConstraints.GetFilePartErrorMessage(audioFile, isRequired: false);
         if (errorMessage is not null)
         {
             throw new InvalidOperationException(errorMessage);

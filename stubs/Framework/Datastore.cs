@@ -1,0 +1,23 @@
+// Stand-in for the maker's CYVITIX.Service.Datastore.Postgres package (not served): the enums and
+// constants the UAM contract names.
+namespace CYVITIX.Service.Datastore.Postgres.Enums
+{
+    public enum LicenseType { Basic, Standard, Premium }
+
+    public enum RoleType { User, Manager, Admin }
+
+    public enum CRMType { None, Salesforce, HubSpot, Dynamics }
+
+    public enum PaymentProvider { None, Stripe }
+
+    public enum MediaPlaybackMode { Audio, TextToSpeech }
+
+    public enum ActionType { CreateTask, SendSms, SendEmail, Webhook }
+
+    public enum OutgoingCallerIdPreference { Personal, Company, Withheld }
+}
+
+namespace CYVITIX.Service.Datastore.Postgres.Constants
+{
+    public enum PhoneNumberUsageType { User, Team, Tenant }
+}

@@ -1,0 +1,50 @@
+// Stand-in for the maker's ServiceRegister package (not served): the module marker, the
+// [SingletonService] attribute and the one call a host makes to register a module's services.
+using System.Reflection;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
+
+namespace ServiceRegister;
+
+/// <summary>Marker a host's module scan picks up.</summary>
+public interface IModule
+{
+}
+
+/// <summary>Registers the class as a singleton for each service interface it implements.</summary>
+[AttributeUsage(AttributeTargets.Class, Inherited = false)]
+public sealed class SingletonServiceAttribute(bool allow_registered = true) : Attribute
+{
+    /// <summary>False keeps a registration the host already made for the same interface.</summary>
+    public bool AllowRegistered { get; } = allow_registered;
+}
+
+public static class ServiceCollectionExtensions
+{
+    /// <summary>Scans the module's assembly and registers every [SingletonService] class.</summary>
+    public static IServiceCollection AddModule<TModule>(this IServiceCollection services) where TModule : IModule
+    {
+        foreach (var type in typeof(TModule).Assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract))
+        {
+            var attribute = type.GetCustomAttribute<SingletonServiceAttribute>();
+            if (attribute == null)
+            {
+                continue;
+            }
+            services.TryAddSingleton(type);
+            foreach (var serviceType in type.GetInterfaces())
+            {
+                var descriptor = ServiceDescriptor.Singleton(serviceType, sp => sp.GetRequiredService(type));
+                if (attribute.AllowRegistered)
+                {
+                    services.Add(descriptor);
+                }
+                else
+                {
+                    services.TryAdd(descriptor);
+                }
+            }
+        }
+        return services;
+    }
+}
