@@ -21,6 +21,7 @@ namespace TinyCsvParser.Models
     public class CsvMappingResult<T>
     {
         public int RowIndex { get; set; }
+        public string[] RowValues { get; set; } = [];
         public T Result { get; set; }
         public string Error { get; set; }
         public bool IsSuccess => Error == null;
@@ -56,11 +57,11 @@ namespace TinyCsvParser
                 string value = index < values.Length ? values[index] : null;
                 if (value == null || !TryConvert(value, property.PropertyType, out object converted))
                 {
-                    return new CsvMappingResult<T> { RowIndex = rowIndex, Error = $"Column {index} ({property.Name}): cannot read '{value}'." };
+                    return new CsvMappingResult<T> { RowIndex = rowIndex, RowValues = values, Error = $"Column {index} ({property.Name}): cannot read '{value}'." };
                 }
                 property.SetValue(entity, converted);
             }
-            return new CsvMappingResult<T> { RowIndex = rowIndex, Result = entity };
+            return new CsvMappingResult<T> { RowIndex = rowIndex, RowValues = values, Result = entity };
         }
 
         private static bool TryConvert(string value, Type type, out object converted)

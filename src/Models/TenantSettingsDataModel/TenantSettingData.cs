@@ -130,4 +130,7 @@ public class TenantSettingData
 
     [DataMember(Order = 31)]
     public PbxDetailsData? PbxDetails { get; set; }
+
+    [DataMember(Order = 32)]
+    public MediaInfoData? CompanyLogo { get; set; }
 }
