@@ -627,9 +627,8 @@ public class TenantCallSettingsController(
       return FormatResponse(new ServiceNotAvaliableResponse(nameof(ITenantSettingsService)), nameof(UpdateCallSystemAudio));
     }
 
-    // One context is shared by all three calls below. Headers are only ever added, so later calls
-    // also carry the earlier calls' headers. The out-of-hours call sees the waiting file-name
-    // headers and two X-Message entries, the holding one first.
+    // Each of the three calls below gets its own context, as each adds its own file-name and
+    // X-Message headers.
     var context = ConfigureFileUploadContext(_requestData, cancellationToken);
 
     var waitingRequest = phoneSystemAudioRequest.CallWaitingRequest;
@@ -642,13 +641,13 @@ public class TenantCallSettingsController(
 
     // The holding result is also discarded. Unlike the waiting helper, this one has no catch, so
     // an exception here ends the request before out-of-hours is sent.
-    await UpdateCallHoldingAudio(holdingRequest, tenantCallSettingsService, context, cancellationToken).ConfigureAwait(false);
+    await UpdateCallHoldingAudio(holdingRequest, tenantCallSettingsService, ConfigureFileUploadContext(_requestData, cancellationToken), cancellationToken).ConfigureAwait(false);
 
     var outOfHoursRequest = phoneSystemAudioRequest.OutOfHoursRequest;
 
     // Only the out-of-hours response reaches the client, even when an earlier step returned an
     // error.
-    var response = await UpdateCallOutOfHoursAudio(outOfHoursRequest, tenantCallSettingsService, context, cancellationToken)
+    var response = await UpdateCallOutOfHoursAudio(outOfHoursRequest, tenantCallSettingsService, ConfigureFileUploadContext(_requestData, cancellationToken), cancellationToken)
                      .ConfigureAwait(false);
 
     return FormatDataResponse(response, nameof(UpdateCallSystemAudio));

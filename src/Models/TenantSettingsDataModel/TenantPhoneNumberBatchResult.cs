@@ -10,9 +10,9 @@ namespace CYVITIX.Uam.Contract.Models.TenantSettingsDataModel;
 public class TenantPhoneNumberBatchResult
 {
     /// <summary>
-    /// This class starts Order at 0, while the others start at 1.
+    /// Field numbers start at 1, so this count takes the next unused number, 5.
     /// </summary>
-    [DataMember(Order = 0)]
+    [DataMember(Order = 5)]
     public int SuccessfullyInsertedCount { get; set; }
 
     [DataMember(Order = 1)]
