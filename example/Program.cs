@@ -14,8 +14,8 @@ builder.Services.AddControllers()
     .AddJsonOptions(json => json.JsonSerializerOptions.Converters.Add(new JsonStringEnumConverter()));
 builder.Services.AddHttpContextAccessor();
 builder.Services.AddScoped<IRequestData, RequestData>();
-builder.Services.AddAuthentication(HeaderSignInHandler.Scheme)
-    .AddScheme<AuthenticationSchemeOptions, HeaderSignInHandler>(HeaderSignInHandler.Scheme, null);
+builder.Services.AddAuthentication(HeaderSignInHandler.SchemeName)
+    .AddScheme<AuthenticationSchemeOptions, HeaderSignInHandler>(HeaderSignInHandler.SchemeName, null);
 builder.Services.AddAuthorization(auth => auth.AddPolicy("Guardian.Scope.Admin", policy => policy.RequireClaim(CallMetadata.Scope, "admin")));
 
 var app = builder.Build();

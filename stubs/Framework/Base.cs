@@ -20,7 +20,7 @@ using CYVITIX.Service.Base.Services.Context;
 
 namespace CYVITIX.Service.Base.Constants
 {
-    public enum ErrorCodes { InvalidInput, NotFound, AlreadyExists, PermissionDenied, InternalError }
+    public enum ErrorCodes { InvalidInput, NotFound, AlreadyExists }
 }
 
 namespace CYVITIX.Service.Base.Attributes
@@ -138,12 +138,15 @@ namespace CYVITIX.Service.Base.Services.Discovery
     /// Finds a gRPC server by service name in the "Discovery" configuration section and hands out a
     /// code-first client for it; null when no address is set or nothing listens there.
     /// </summary>
-    public abstract class DiscoverableService<T>(IServiceProvider services, IConfiguration configuration) : IDiscoverableService<T> where T : class
+    public abstract class DiscoverableService<T> : IDiscoverableService<T> where T : class
     {
+        private readonly IConfiguration _configuration;
+
+        /// <summary>The service provider is taken as the maker's wrappers pass it; lookups need only the configuration.</summary>
+        protected DiscoverableService(IServiceProvider services, IConfiguration configuration) => _configuration = configuration;
+
         private static readonly ConcurrentDictionary<string, GrpcChannel> Channels = new();
         private static readonly TimeSpan ConnectTimeout = TimeSpan.FromSeconds(2);
-
-        protected IServiceProvider Services { get; } = services;
 
         public abstract string ServiceName { get; }
 
@@ -151,7 +154,7 @@ namespace CYVITIX.Service.Base.Services.Discovery
 
         protected async Task<T> GetServiceAsync(string serviceName, CancellationToken cancellationToken = default)
         {
-            string address = configuration[$"Discovery:{serviceName}"];
+            string address = _configuration[$"Discovery:{serviceName}"];
             if (string.IsNullOrWhiteSpace(address) || !Uri.TryCreate(address, UriKind.Absolute, out Uri uri))
             {
                 return null;
@@ -212,9 +215,7 @@ namespace CYVITIX.Service.Base.Controllers
             {
                 ErrorCodes.InvalidInput => StatusCodes.Status400BadRequest,
                 ErrorCodes.NotFound => StatusCodes.Status404NotFound,
-                ErrorCodes.AlreadyExists => StatusCodes.Status409Conflict,
-                ErrorCodes.PermissionDenied => StatusCodes.Status403Forbidden,
-                _ => StatusCodes.Status500InternalServerError,
+                _ => StatusCodes.Status409Conflict,
             } : StatusCodes.Status500InternalServerError;
             return StatusCode(status, new ErrorResponse(error));
         }

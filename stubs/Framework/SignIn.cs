@@ -12,7 +12,7 @@ namespace CYVITIX.Service.Base.Authentication;
 public class HeaderSignInHandler(IOptionsMonitor<AuthenticationSchemeOptions> options, ILoggerFactory logger, UrlEncoder encoder)
     : AuthenticationHandler<AuthenticationSchemeOptions>(options, logger, encoder)
 {
-    public const string Scheme = "Headers";
+    public const string SchemeName = "Headers";
 
     protected override Task<AuthenticateResult> HandleAuthenticateAsync()
     {
@@ -29,7 +29,7 @@ public class HeaderSignInHandler(IOptionsMonitor<AuthenticationSchemeOptions> op
         }
         string scopes = Request.Headers["X-Scope"];
         claims.AddRange((scopes ?? string.Empty).Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(s => new Claim(CallMetadata.Scope, s)));
-        var principal = new ClaimsPrincipal(new ClaimsIdentity(claims, Scheme));
-        return Task.FromResult(AuthenticateResult.Success(new AuthenticationTicket(principal, Scheme)));
+        var principal = new ClaimsPrincipal(new ClaimsIdentity(claims, SchemeName));
+        return Task.FromResult(AuthenticateResult.Success(new AuthenticationTicket(principal, SchemeName)));
     }
 }
