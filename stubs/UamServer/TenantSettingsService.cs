@@ -253,11 +253,12 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         lock (State.Gate)
         {
             var found = Filter(request.SearchTerm, request.TenantCode, request.Name, request.IsDeleted, request.CreatedFrom, request.CreatedTo, request.SortBy, request.SortDirection);
+            var page = found.Skip(request.PageOffset).Take(request.PageSize).ToList();
             return Task.FromResult(new TenantListResponse
             {
-                Tenants = found.Skip(request.PageOffset).Take(request.PageSize).Select(t => new TenantInfo { Id = t.Settings.Id, Name = t.Name }).ToList(),
+                Tenants = page.Select(t => new TenantInfo { Id = t.Settings.Id, Name = t.Name }).ToList(),
                 TotalItems = found.Count,
-                Pagination = Page(found.Count, request.PageOffset, request.PageSize),
+                Pagination = Page(page.Count, request.PageOffset, request.PageSize),
             });
         }
     }
@@ -267,9 +268,10 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         lock (State.Gate)
         {
             var found = Filter(request.SearchTerm, request.TenantCode, request.Name, request.IsDeleted, request.CreatedFrom, request.CreatedTo, request.SortBy, request.SortDirection);
+            var page = found.Skip(request.PageOffset).Take(request.PageSize).ToList();
             return Task.FromResult(new GetClientsResponse
             {
-                Clients = found.Skip(request.PageOffset).Take(request.PageSize).Select(t => new ClientData
+                Clients = page.Select(t => new ClientData
                 {
                     Id = t.Settings.Id,
                     TenantCode = t.Settings.TenantCode,
@@ -286,7 +288,7 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
                     ModifiedBy = t.Settings.ModifiedBy,
                 }).ToList(),
                 TotalItems = found.Count,
-                Pagination = Page(found.Count, request.PageOffset, request.PageSize),
+                Pagination = Page(page.Count, request.PageOffset, request.PageSize),
             });
         }
     }
@@ -604,7 +606,7 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         return (string.Equals(sortDirection, "desc", StringComparison.OrdinalIgnoreCase) ? found.OrderByDescending(key) : found.OrderBy(key)).ToList();
     }
 
-    private static Pagination Page(int total, int offset, int limit) => new() { Count = total, Offset = offset, Limit = limit };
+    private static Pagination Page(int count, int offset, int limit) => new() { Count = count, Offset = offset, Limit = limit };
 
     private static GetTenantPhoneNumbersData Usage(IEnumerable<TenantPhoneNumberData> numbers, int count) => new()
     {

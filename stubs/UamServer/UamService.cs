@@ -22,7 +22,8 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
     {
         var user = Caller(context);
         user.AllowedCorsUrls = request.Urls ?? [];
-        return Touch(user) != null;
+        Touch(user);
+        return true;
     });
 
     public Task<UamGenericResponse<UserData>> GetUserByRemoteIdAsync(GetUserByRemoteIdRequest request, CallContext context = default) =>
@@ -365,7 +366,8 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
         Require(!string.IsNullOrWhiteSpace(request.PushToken), "A push token is required.");
         user.Preferences.PushTokens[$"{request.DeviceId}"] = request.PushToken;
         Send($"Push registration for {user.Email}, device {request.DeviceId}: {request.PushToken}");
-        return Touch(user) != null;
+        Touch(user);
+        return true;
     });
 
     public Task<UamGenericResponse<V2UserData>> UpdateUserProfileSettingsAsync(UpdateUserProfileSettingsRequest request, CallContext context = default) => Run(() =>
