@@ -435,11 +435,11 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         var call = settings.TenantCallSettings;
         call.CallWaitingTimeOutInSeconds = request.TimeOutInSeconds > 0 ? request.TimeOutInSeconds : call.CallWaitingTimeOutInSeconds;
         call.CallWaitingMessage = request.Message;
-        if (Audio(settings, request.AudioFile, request.AudioFileName ?? Header(context, UpdateCallWaitingSettingsCommand.AudioFileHeader)) is { } audio)
+        if (Audio(settings, request.AudioFile, request.AudioFileName) is { } audio)
         {
             (call.CallWaitingMessageAudioUrl, call.CallWaitingMessageAudioFileName) = audio;
         }
-        if (Audio(settings, request.MusicFile, request.MusicFileName ?? Header(context, UpdateCallWaitingSettingsCommand.MusicFileHeader)) is { } music)
+        if (Audio(settings, request.MusicFile, request.MusicFileName) is { } music)
         {
             (call.CallWaitingMusicUrl, call.CallWaitingMusicFileName) = music;
         }
@@ -451,7 +451,7 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         var settings = FindTenant(request.TenantCode).Settings;
         var call = settings.TenantCallSettings;
         call.CallHoldMessage = request.Message;
-        if (Audio(settings, request.AudioFile, request.AudioFileName ?? Header(context, UpdateCallHoldSettingsCommand.AudioFileHeader)) is { } audio)
+        if (Audio(settings, request.AudioFile, request.AudioFileName) is { } audio)
         {
             (call.CallHoldMusicUri, call.CallHoldMusicFileName) = audio;
         }
@@ -465,11 +465,11 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         call.AutoAttendantWelcomeMessage = request.WelcomeMessage;
         call.AutoAttendantMenuMessage = request.MenuMessage;
         call.RCAutoAttendantWelcomeMessage = request.RcWelcomeMessage;
-        if (Audio(settings, request.WelcomeAudioFile, request.WelcomeAudioFileName ?? Header(context, UpdateAutoAttendantSettingsCommand.WelcomeAudioFileHeader)) is { } welcome)
+        if (Audio(settings, request.WelcomeAudioFile, request.WelcomeAudioFileName) is { } welcome)
         {
             (call.AutoAttendantWelcomeAudioUrl, call.AutoAttendantWelcomeAudioFileName) = welcome;
         }
-        if (Audio(settings, request.MenuAudioFile, request.MenuAudioFileName ?? Header(context, UpdateAutoAttendantSettingsCommand.MenuAudioFileHeader)) is { } menu)
+        if (Audio(settings, request.MenuAudioFile, request.MenuAudioFileName) is { } menu)
         {
             (call.AutoAttendantMenuAudioUrl, call.AutoAttendantMenuAudioFileName) = menu;
         }
@@ -481,7 +481,7 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         var settings = FindTenant(request.TenantCode).Settings;
         var call = settings.TenantCallSettings;
         call.OutOfHoursMessage = request.Message;
-        if (Audio(settings, request.AudioFile, request.AudioFileName ?? Header(context, UpdateOutOfHoursSettingsCommand.AudioFileHeader)) is { } audio)
+        if (Audio(settings, request.AudioFile, request.AudioFileName) is { } audio)
         {
             (call.OutOfHoursAudioUrl, call.OutOfHoursAudioFileName) = audio;
         }
