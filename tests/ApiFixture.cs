@@ -53,6 +53,14 @@ public sealed class ApiFixture : IAsyncLifetime
         return client;
     }
 
+    /// <summary>A new tenant named "Tenant {code}", and a client of its admin.</summary>
+    public async Task<HttpClient> Tenant(string code)
+    {
+        var admin = Client("admin", code);
+        Assert.Equal(HttpStatusCode.OK, (await admin.Post("api/v2/tenant-settings", new { name = $"Tenant {code}", tenantCode = code })).Status);
+        return admin;
+    }
+
     public async Task DisposeAsync()
     {
         await Host.DisposeAsync();

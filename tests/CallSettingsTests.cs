@@ -7,17 +7,10 @@ namespace Uam.Tests;
 [Collection(nameof(ApiCollection))]
 public class CallSettingsTests(ApiFixture api)
 {
-    private async Task<HttpClient> Tenant(string code)
-    {
-        var admin = api.Client("admin", code);
-        await admin.Post("api/v2/tenant-settings", new { name = code, tenantCode = code });
-        return admin;
-    }
-
     [Fact]
     public async Task AudioUploads_AreJoinedFromChunksAndDeleted()
     {
-        var admin = await Tenant("c1");
+        var admin = await api.Tenant("c1");
         byte[] music = Http.Bytes(150_000);
         var holding = await admin.Send(HttpMethod.Put, "api/v1/tenant/c1/call/holding", content: Http.Form(new { message = "Bitte warten\nMüller" }, ("audio", "hold.mp3", music)));
         var call = holding.Data().GetProperty("tenantCallSettings");
@@ -47,7 +40,7 @@ public class CallSettingsTests(ApiFixture api)
     [Fact]
     public async Task CombinedForms_StoreEveryPartWithItsOwnNameAndMessage()
     {
-        var admin = await Tenant("c2");
+        var admin = await api.Tenant("c2");
         var form = Http.Form(new { CallWaitingRequest_Message = "W", CallHoldingRequest_Message = "H", OutOfHoursRequest_Message = "O" },
             ("CallHoldingRequest.Audio", "hold.mp3", Http.Bytes(10)), ("OutOfHoursRequest.Audio", "night.wav", Http.Bytes(10)));
         var call = (await admin.Send(HttpMethod.Put, "api/v1/tenant/c2/call/phonesystemaudio", content: form)).Data().GetProperty("tenantCallSettings");
@@ -62,7 +55,7 @@ public class CallSettingsTests(ApiFixture api)
     [Fact]
     public async Task LocalNumbers_CsvWithQuotesAndRefusedRows()
     {
-        var admin = await Tenant("c3");
+        var admin = await api.Tenant("c3");
         string csv = "code,city,postal,number\n\"020\",\"London, City\",EC1,+442000000\n021,Leeds,LS1,\n022,Bath,BA1,+442000000\n";
         var failed = (await admin.Send(HttpMethod.Post, "api/v1/tenant/c3/call/upload-numbers", content: Http.Form(null, ("csvFile", "n.csv", Encoding.UTF8.GetBytes(csv))))).Data();
         Assert.Equal(["021:No number.", "022:The tenant already holds this number."], failed.EnumerateArray().Select(f => $"{f.Str("shortCode")}:{f.Str("reason")}"));

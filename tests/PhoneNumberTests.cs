@@ -6,17 +6,10 @@ namespace Uam.Tests;
 [Collection(nameof(ApiCollection))]
 public class PhoneNumberTests(ApiFixture api)
 {
-    private async Task<HttpClient> Tenant(string code)
-    {
-        var admin = api.Client("admin", code);
-        await admin.Post("api/v2/tenant-settings", new { name = code, tenantCode = code });
-        return admin;
-    }
-
     [Fact]
     public async Task PhoneNumbers_AddFilterAssignAndRelease()
     {
-        var admin = await Tenant("p1");
+        var admin = await api.Tenant("p1");
         var added = (await admin.Post("api/v1/phone/p1/phonenumber", new { phoneNumbers = new object[] {
             new { phoneNumber = "+1 555 200 0002", allocationType = "Pbx", phoneType = "Mobile" }, new { phoneNumber = "+15552000001" },
             new { phoneNumber = "555" }, new { phoneNumber = "+15552000001" } } })).Data();
@@ -44,8 +37,8 @@ public class PhoneNumberTests(ApiFixture api)
     [Fact]
     public async Task TwilioNumbers_SyncImportWebhookAndTransfer()
     {
-        var a = await Tenant("tw-a");
-        var b = await Tenant("tw-b");
+        var a = await api.Tenant("tw-a");
+        var b = await api.Tenant("tw-b");
         await a.Post("api/v1/phone/tw-a/phonenumber", new { phoneNumbers = new[] { new { phoneNumber = "+15550000001" }, new { phoneNumber = "+15559999999" } } });
         await b.Post("api/v1/phone/tw-b/phonenumber", new { phoneNumbers = new[] { new { phoneNumber = "+15550000002" } } });
 

@@ -6,17 +6,10 @@ namespace Uam.Tests;
 [Collection(nameof(ApiCollection))]
 public class TenantTests(ApiFixture api)
 {
-    private async Task<HttpClient> Tenant(string code)
-    {
-        var admin = api.Client("admin", code);
-        Assert.Equal(HttpStatusCode.OK, (await admin.Post("api/v2/tenant-settings", new { name = $"Tenant {code}", tenantCode = code })).Status);
-        return admin;
-    }
-
     [Fact]
     public async Task Licences_CountSeatsByTheTypesUsersHold()
     {
-        var admin = await Tenant("t1");
+        var admin = await api.Tenant("t1");
         string id = (await admin.Post("api/v1/license", new { type = "Premium", description = "Top", featureSettings = new[] { new { name = "recording", isEnabled = true } } })).Data().Str("id");
         Assert.Equal(HttpStatusCode.Conflict, (await admin.Post("api/v1/license", new { type = "Premium" })).Status);
         Assert.Equal(HttpStatusCode.NotFound, (await admin.Put("api/v1/license", new { id = "nope", type = "Premium" })).Status);
@@ -39,7 +32,7 @@ public class TenantTests(ApiFixture api)
     [Fact]
     public async Task CallDispositions_KeepTheirPositionsInOrder()
     {
-        var admin = await Tenant("t2");
+        var admin = await api.Tenant("t2");
         foreach (string name in new[] { "Won", "Lost", "Callback" })
         {
             await admin.Post("api/v1/tenant/call-dispositions", new { name });
@@ -90,7 +83,7 @@ public class TenantTests(ApiFixture api)
     [Fact]
     public async Task TenantPhoneNumbersV1_FilterAndDialOutByClientType()
     {
-        var admin = await Tenant("t4");
+        var admin = await api.Tenant("t4");
         await admin.Post("api/v1/phone/t4/phonenumber", new { phoneNumbers = new object[] { new { phoneNumber = "+15551000001", allocationType = "Pbx" }, new { phoneNumber = "+15551000002", allocationType = "Web" }, new { phoneNumber = "+15551000003" } } });
         var pbx = (await admin.Get("api/v1/tenant/t4/phonenumber?allocationType=Pbx")).Data();
         Assert.Equal("+15551000001", Assert.Single(pbx.GetProperty("phoneNumbers").EnumerateArray()).Str("phoneNumber"));
@@ -104,7 +97,7 @@ public class TenantTests(ApiFixture api)
     [Fact]
     public async Task TenantVoicemailV1_ChecksTheFileOnTheServer()
     {
-        var admin = await Tenant("t5");
+        var admin = await api.Tenant("t5");
         var bad = await admin.Send(HttpMethod.Post, "api/v1/tenant/t5/voicemail", content: Http.Form(new { enableVoicemail = true }, ("voicemail", "greeting.exe", Http.Bytes(10))));
         Assert.Equal(HttpStatusCode.BadRequest, bad.Status);
         var first = (await admin.Send(HttpMethod.Post, "api/v1/tenant/t5/voicemail", content: Http.Form(new { enableVoicemail = true, durationInSeconds = 12 }, ("voicemail", "a.mp3", Http.Bytes(10))))).Data();
@@ -122,7 +115,7 @@ public class TenantTests(ApiFixture api)
     [Fact]
     public async Task ActionDefinitions_CreateListAndUpdate()
     {
-        var admin = await Tenant("t6");
+        var admin = await api.Tenant("t6");
         var created = (await admin.Post("api/v1/tenant/actions", new { actionDefinitions = new[] { new { actionType = "SendSms", tags = new[] { "lead" } } } })).Data();
         string id = created[0].Str("id");
         Assert.Equal(HttpStatusCode.BadRequest, (await admin.Post("api/v1/tenant/actions", new { actionDefinitions = new[] { new { actionType = "Teleport" } } })).Status);
@@ -135,9 +128,9 @@ public class TenantTests(ApiFixture api)
     [Fact]
     public async Task TenantsV2_ListFilterAndDelete()
     {
-        var admin = await Tenant("t7-b");
-        await Tenant("t7-a");
-        await Tenant("t7-c");
+        var admin = await api.Tenant("t7-b");
+        await api.Tenant("t7-a");
+        await api.Tenant("t7-c");
         Assert.Equal(HttpStatusCode.Conflict, (await admin.Post("api/v2/tenant-settings", new { name = "Again", tenantCode = "t7-a" })).Status);
         Assert.Equal("Tenant t7-a", (await admin.Get("api/v2/tenant-settings/t7-a")).Data().Str("name"));
         Assert.Equal(HttpStatusCode.NotFound, (await admin.Get("api/v2/tenant-settings/t7-none")).Status);
@@ -155,7 +148,7 @@ public class TenantTests(ApiFixture api)
     [Fact]
     public async Task TenantDetailsV2_ShowWhatEachPatchSet()
     {
-        var admin = await Tenant("t8");
+        var admin = await api.Tenant("t8");
         await admin.Patch("api/v2/tenant-settings/t8/crm-details", new { remoteId = "00D", crmType = "Salesforce", instanceUrl = "https://crm.test" });
         Assert.Equal(HttpStatusCode.BadRequest, (await admin.Patch("api/v2/tenant-settings/t8/crm-details", new { crmType = "Abacus" })).Status);
         await admin.Patch("api/v2/tenant-settings/t8/allowed-country-codes", new { allowedCountryCodes = new[] { "gb", "US" } });
@@ -176,7 +169,7 @@ public class TenantTests(ApiFixture api)
     [Fact]
     public async Task AudioSettingsV2_StoreFilesAndRefuseBadOnes()
     {
-        var admin = await Tenant("t9");
+        var admin = await api.Tenant("t9");
         var voicemail = await admin.Send(HttpMethod.Patch, "api/v2/tenant-settings/t9/voicemail", content: Http.Form(new { enableVoicemail = true, audioMessage = "Hi", dataFileName = "greeting" }, ("audioFile", "x.wav", Http.Bytes(20))));
         Assert.Equal(HttpStatusCode.OK, voicemail.Status);
         Assert.Equal(HttpStatusCode.BadRequest, (await admin.Send(HttpMethod.Patch, "api/v2/tenant-settings/t9/voicemail", content: Http.Form(null, ("audioFile", "x.txt", Http.Bytes(20))))).Status);
@@ -200,7 +193,7 @@ public class TenantTests(ApiFixture api)
     [Fact]
     public async Task ProductLicencesV2_DecideTheCapabilities()
     {
-        var admin = await Tenant("t10");
+        var admin = await api.Tenant("t10");
         var catalog = (await admin.Get("api/v2/tenant-settings/catalog/features")).Data();
         Assert.Contains("softphone", catalog.GetProperty("features").EnumerateArray().Select(f => f.Str("code")));
         var licences = await admin.Patch("api/v2/tenant-settings/t10/product-licenses", new { enabledFeatures = new[] { "softphone", "transcription", "ai-summary", "pbx" }, purchased = new[] { new { type = "softphone", count = 2 } } });

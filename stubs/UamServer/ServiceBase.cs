@@ -95,6 +95,10 @@ public abstract class ServiceBase(UamState state, ILogger logger)
         return location;
     }
 
+    /// <summary>Stores an audio file when one came, answering its location and name.</summary>
+    protected (string Location, string FileName)? StoreAudio(string owner, byte[] data, string fileName) =>
+        data?.Length > 0 ? (StoreMedia(owner, fileName ?? "audio", data), fileName ?? "audio") : null;
+
     protected static T ParseEnum<T>(string value, string field) where T : struct, Enum =>
         Enum.TryParse(value, true, out T parsed) && Enum.IsDefined(parsed) ? parsed : throw new FaultException(Invalid($"{field} '{value}' is not one of {string.Join(", ", Enum.GetNames<T>())}."));
 

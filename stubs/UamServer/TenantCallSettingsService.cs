@@ -50,11 +50,11 @@ public class TenantCallSettingsService(UamState state, ILogger<TenantCallSetting
         var call = settings.TenantCallSettings;
         call.CallWaitingMessage = request.Message;
         call.CallWaitingTimeOutInSeconds = request.CallWaitingTimeOutInSeconds ?? call.CallWaitingTimeOutInSeconds;
-        if (Store(settings, request.Audio, Header(context, UpdateCallWaitingMessageAndAudioRequestCommand.FileNameAudioHeader)) is { } audio)
+        if (StoreAudio(settings.TenantCode, request.Audio, Header(context, UpdateCallWaitingMessageAndAudioRequestCommand.FileNameAudioHeader)) is { } audio)
         {
             (call.CallWaitingMessageAudioUrl, call.CallWaitingMessageAudioFileName) = audio;
         }
-        if (Store(settings, request.WaitingMusic, Header(context, UpdateCallWaitingMessageAndAudioRequestCommand.FileNameMusicHeader)) is { } music)
+        if (StoreAudio(settings.TenantCode, request.WaitingMusic, Header(context, UpdateCallWaitingMessageAndAudioRequestCommand.FileNameMusicHeader)) is { } music)
         {
             (call.CallWaitingMusicUrl, call.CallWaitingMusicFileName) = music;
         }
@@ -108,11 +108,11 @@ public class TenantCallSettingsService(UamState state, ILogger<TenantCallSetting
         call.AutoAttendantMenuMessage = request.MenuMessage;
         call.AutoAttendantWelcomeMessage = request.WelcomeMessage;
         call.RCAutoAttendantWelcomeMessage = request.RCAutoAttendantWelcomeMessage;
-        if (Store(settings, request.MenuAudio, Header(context, UpdateCallRoutingSettingsRequestCommand.MenuMessageAudioHeader)) is { } menu)
+        if (StoreAudio(settings.TenantCode, request.MenuAudio, Header(context, UpdateCallRoutingSettingsRequestCommand.MenuMessageAudioHeader)) is { } menu)
         {
             (call.AutoAttendantMenuAudioUrl, call.AutoAttendantMenuAudioFileName) = menu;
         }
-        if (Store(settings, request.WelcomeAudio, Header(context, UpdateCallRoutingSettingsRequestCommand.WelcomeMessageAudioHeader)) is { } welcome)
+        if (StoreAudio(settings.TenantCode, request.WelcomeAudio, Header(context, UpdateCallRoutingSettingsRequestCommand.WelcomeMessageAudioHeader)) is { } welcome)
         {
             (call.AutoAttendantWelcomeAudioUrl, call.AutoAttendantWelcomeAudioFileName) = welcome;
         }
@@ -154,10 +154,7 @@ public class TenantCallSettingsService(UamState state, ILogger<TenantCallSetting
     private TenantSettingData Streamed(CallContext context, byte[] audio, Action<TenantCallSettingsData, (string, string)?, string> apply)
     {
         var settings = FindTenant(CallerTenant(context)).Settings;
-        apply(settings.TenantCallSettings, Store(settings, audio, Header(context, FileNameHeader)), Header(context, MessageHeader));
+        apply(settings.TenantCallSettings, StoreAudio(settings.TenantCode, audio, Header(context, FileNameHeader)), Header(context, MessageHeader));
         return settings;
     }
-
-    private (string Location, string FileName)? Store(TenantSettingData settings, byte[] data, string fileName) =>
-        data?.Length > 0 ? (StoreMedia(settings.TenantCode, fileName ?? "audio", data), fileName ?? "audio") : null;
 }

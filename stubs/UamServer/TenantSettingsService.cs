@@ -435,11 +435,11 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         var call = settings.TenantCallSettings;
         call.CallWaitingTimeOutInSeconds = request.TimeOutInSeconds > 0 ? request.TimeOutInSeconds : call.CallWaitingTimeOutInSeconds;
         call.CallWaitingMessage = request.Message;
-        if (Audio(settings, request.AudioFile, request.AudioFileName) is { } audio)
+        if (StoreAudio(settings.TenantCode, request.AudioFile, request.AudioFileName) is { } audio)
         {
             (call.CallWaitingMessageAudioUrl, call.CallWaitingMessageAudioFileName) = audio;
         }
-        if (Audio(settings, request.MusicFile, request.MusicFileName) is { } music)
+        if (StoreAudio(settings.TenantCode, request.MusicFile, request.MusicFileName) is { } music)
         {
             (call.CallWaitingMusicUrl, call.CallWaitingMusicFileName) = music;
         }
@@ -451,7 +451,7 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         var settings = FindTenant(request.TenantCode).Settings;
         var call = settings.TenantCallSettings;
         call.CallHoldMessage = request.Message;
-        if (Audio(settings, request.AudioFile, request.AudioFileName) is { } audio)
+        if (StoreAudio(settings.TenantCode, request.AudioFile, request.AudioFileName) is { } audio)
         {
             (call.CallHoldMusicUri, call.CallHoldMusicFileName) = audio;
         }
@@ -465,11 +465,11 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         call.AutoAttendantWelcomeMessage = request.WelcomeMessage;
         call.AutoAttendantMenuMessage = request.MenuMessage;
         call.RCAutoAttendantWelcomeMessage = request.RcWelcomeMessage;
-        if (Audio(settings, request.WelcomeAudioFile, request.WelcomeAudioFileName) is { } welcome)
+        if (StoreAudio(settings.TenantCode, request.WelcomeAudioFile, request.WelcomeAudioFileName) is { } welcome)
         {
             (call.AutoAttendantWelcomeAudioUrl, call.AutoAttendantWelcomeAudioFileName) = welcome;
         }
-        if (Audio(settings, request.MenuAudioFile, request.MenuAudioFileName) is { } menu)
+        if (StoreAudio(settings.TenantCode, request.MenuAudioFile, request.MenuAudioFileName) is { } menu)
         {
             (call.AutoAttendantMenuAudioUrl, call.AutoAttendantMenuAudioFileName) = menu;
         }
@@ -481,7 +481,7 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         var settings = FindTenant(request.TenantCode).Settings;
         var call = settings.TenantCallSettings;
         call.OutOfHoursMessage = request.Message;
-        if (Audio(settings, request.AudioFile, request.AudioFileName) is { } audio)
+        if (StoreAudio(settings.TenantCode, request.AudioFile, request.AudioFileName) is { } audio)
         {
             (call.OutOfHoursAudioUrl, call.OutOfHoursAudioFileName) = audio;
         }
@@ -653,10 +653,6 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         ActivateVoicemail(settings, voicemail.Id);
         return voicemail;
     }
-
-    /// <summary>Stores an audio file when one came, answering its location and name.</summary>
-    private (string Location, string FileName)? Audio(TenantSettingData settings, byte[] data, string fileName) =>
-        data?.Length > 0 ? (StoreMedia(settings.TenantCode, fileName ?? "audio", data), fileName ?? "audio") : null;
 
     private static void SetProductLicenses(TenantState tenant, List<string> enabledFeatures, List<LicenseCountData> purchased)
     {
