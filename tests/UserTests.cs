@@ -170,7 +170,7 @@ public class UserTests(ApiFixture api)
         Assert.Equal(number.Id, (await uam.SetActivePhoneNumber(new SetActivePhoneNumberRequest { UserId = user.Id, PhoneNumberId = number.Id }, context)).Data.ActivePhoneNumberId);
         Assert.Equal("NotFound", (await uam.GetUserByRemoteIdAsync(new GetUserByRemoteIdRequest { RemoteId = "nobody" }, context)).Error.ErrorCode);
 
-        await uam.UpdateRolePrmission(new UpdateRolePermissionRequest { LicenseType = "Standard", PermissionRequests = [new PermissionData { Description = "Calls", Read = true }] }, context);
+        await uam.UpdateRolePrmission(new UpdateRolePermissionRequest { LicenseType = "Standard", PermissionRequests = [new UserPermissionData { Description = "Calls", Read = true }] }, context);
         var permissions = await api.Client(user.Id, "u7").Get("api/v2/user/permissions");
         Assert.Equal("Calls", Assert.Single(permissions.Data().EnumerateArray()).Str("description"));
         Assert.Contains((await uam.GetAvailableTimezones(new GetAvailableTimezoneRequest(), context)).Data, z => z.Id == "UTC" || z.Id == "Etc/UTC");

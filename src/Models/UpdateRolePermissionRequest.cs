@@ -14,5 +14,5 @@ public class UpdateRolePermissionRequest
     public string LicenseType { get; set; }
 
     [DataMember(Order = 2)]
-    public List<PermissionData> PermissionRequests { get; set; }
+    public List<UserPermissionData> PermissionRequests { get; set; }
 }

@@ -395,7 +395,7 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
     {
         var user = Caller(context);
         var license = State.Tenants.TryGetValue(user.TenantCode, out var tenant) ? tenant.Licenses.FirstOrDefault(l => l.Type == user.LicenseType) : null;
-        return (license?.Permissions ?? []).Select(p => new UserPermissionData { Description = p.Description, Read = p.Read, Write = p.Write });
+        return license?.Permissions ?? [];
     });
 
     private IEnumerable<UserData> TenantUsers(CallContext context) =>

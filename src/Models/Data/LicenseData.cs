@@ -28,7 +28,7 @@ public class LicenseData
     public List<FeatureData> FeatureSettings { get; set; } = [];
 
     [DataMember(Order = 7)]
-    public List<PermissionData> Permissions { get; set; } = [];
+    public List<UserPermissionData> Permissions { get; set; } = [];
 }
 
 [DataContract]
@@ -39,19 +39,6 @@ public class FeatureData
 
     [DataMember(Order = 2)]
     public bool IsEnabled { get; set; }
-}
-
-[DataContract]
-public class PermissionData
-{
-    [DataMember(Order = 1)]
-    public string Description { get; set; }
-
-    [DataMember(Order = 2)]
-    public bool Read { get; set; }
-
-    [DataMember(Order = 3)]
-    public bool Write { get; set; }
 }
 
 /// <summary>
