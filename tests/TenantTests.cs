@@ -139,7 +139,7 @@ public class TenantTests(ApiFixture api)
         Assert.Equal(3, page.GetProperty("totalItems").GetInt32());
         Assert.Equal(["Tenant t7-b", "Tenant t7-a"], page.GetProperty("tenants").EnumerateArray().Select(t => t.Str("name")));
         await admin.Delete("api/v2/tenant-settings/t7-b");
-        var clients = (await admin.Get("api/v2/tenant-settings/clients?searchTerm=t7-&pageSize=10")).Body.GetProperty("clients");
+        var clients = (await admin.Get("api/v2/tenant-settings/clients?searchTerm=t7-&isDeleted=false&pageSize=10")).Body.GetProperty("clients");
         Assert.Equal(["t7-a", "t7-c"], clients.EnumerateArray().Select(c => c.Str("tenantCode")));
         var deleted = (await admin.Get("api/v2/tenant-settings/tenants?searchTerm=t7-&isDeleted=true")).Body.GetProperty("tenants");
         Assert.Equal("Tenant t7-b", Assert.Single(deleted.EnumerateArray()).Str("name"));

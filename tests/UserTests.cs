@@ -176,7 +176,7 @@ public class UserTests(ApiFixture api)
         Assert.Contains((await uam.GetAvailableTimezones(new GetAvailableTimezoneRequest(), context)).Data, z => z.Id == "UTC" || z.Id == "Etc/UTC");
 
         var email = await api.Host.Services.GetRequiredService<IDiscoverableService<IEmailService>>().GetServiceAsync();
-        var userContext = new ProtoBuf.Grpc.CallContext(new Grpc.Core.CallOptions(new Grpc.Core.Metadata { { "x-user-id", user.Id } }));
+        var userContext = new ProtoBuf.Grpc.CallContext(new Grpc.Core.CallOptions(new Grpc.Core.Metadata { { "x-user-id", user.Id }, { "x-tenant-code", "u7" } }));
         Assert.True((await email.SendVoiceMailEmail(new SendVoicemailEmailRequest { CallRecordId = "rec-1" }, userContext)).Data);
         Assert.Contains(api.State.Outbox, m => m.StartsWith("E-mail to gus@u7.test") && m.Contains("rec-1"));
         Assert.Equal("InvalidInput", (await email.SendVoiceMailEmail(new SendVoicemailEmailRequest(), userContext)).Error.ErrorCode);

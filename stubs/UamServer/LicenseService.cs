@@ -12,8 +12,8 @@ public class LicenseService(UamState state, ILogger<LicenseService> logger) : Se
     public Task<UamGenericResponse<LicenseData>> EnableLicenseFeature(EnableLicenceFeatureRequest request, CallContext context = default) => Run(() =>
     {
         var license = FindLicense(context, request.Id);
-        license.Name = request.Name ?? license.Name;
         MergeFeatures(license, request.FeatureSettings);
+        license.Name = request.Name ?? license.Name;
         return license;
     });
 
@@ -59,9 +59,13 @@ public class LicenseService(UamState state, ILogger<LicenseService> logger) : Se
     public Task<UamGenericResponse<LicenseData>> UpdateLicense(LicenseRequest request, CallContext context = default) => Run(() =>
     {
         var license = FindLicense(context, request.Id);
+        if (FindTenant(CallerTenant(context)).Licenses.Any(l => l.Type == request.Type && l != license))
+        {
+            throw new FaultException(Error(ErrorCodes.AlreadyExists, "License exists", $"The tenant already has a {request.Type} license."));
+        }
+        MergeFeatures(license, request.FeatureSettings);
         license.Type = request.Type;
         license.Description = request.Description ?? license.Description;
-        MergeFeatures(license, request.FeatureSettings);
         license.FeatureSettings.RemoveAll(f => request.RemovedFeatures?.Contains(f.Name) == true);
         return license;
     });
@@ -71,9 +75,9 @@ public class LicenseService(UamState state, ILogger<LicenseService> logger) : Se
 
     private static void MergeFeatures(LicenseData license, List<FeatureData> features)
     {
+        Require((features ?? []).All(f => !string.IsNullOrWhiteSpace(f.Name)), "Every feature needs a name.");
         foreach (var feature in features ?? [])
         {
-            Require(!string.IsNullOrWhiteSpace(feature.Name), "Every feature needs a name.");
             license.FeatureSettings.RemoveAll(f => f.Name == feature.Name);
             license.FeatureSettings.Add(feature);
         }

@@ -17,7 +17,8 @@ public static class ServerProgram
         builder.Configuration.GetSection("UamContract").Bind(contract);
         builder.WebHost.UseUrls(contract.ServiceUrl);
         builder.WebHost.ConfigureKestrel(kestrel => kestrel.ConfigureEndpointDefaults(endpoint => endpoint.Protocols = HttpProtocols.Http2));
-        builder.Services.AddCodeFirstGrpc();
+        // The module sends voicemail up to 5 MB and audio up to 10 MB, past gRPC's default 4 MB.
+        builder.Services.AddCodeFirstGrpc(grpc => grpc.MaxReceiveMessageSize = null);
         builder.Services.AddSingleton<UamState>();
 
         var app = builder.Build();

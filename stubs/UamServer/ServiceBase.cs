@@ -66,10 +66,11 @@ public abstract class ServiceBase(UamState state, ILogger logger)
         }
     }
 
-    protected UserData FindUser(string userId) =>
-        userId != null && State.Users.TryGetValue(userId, out var user) ? user : throw new FaultException(NotFound("User", userId));
+    /// <summary>A user by id, within the given tenant.</summary>
+    protected UserData FindUser(string userId, string tenantCode) =>
+        userId != null && State.Users.TryGetValue(userId, out var user) && user.TenantCode == tenantCode ? user : throw new FaultException(NotFound("User", userId));
 
-    protected UserData Caller(CallContext context) => FindUser(CallerId(context));
+    protected UserData Caller(CallContext context) => FindUser(CallerId(context), CallerTenant(context));
 
     protected TenantState FindTenant(string code) =>
         code != null && State.Tenants.TryGetValue(code, out var tenant) && tenant.Settings.IsDeleted != true

@@ -24,7 +24,7 @@ public partial class TenantPhoneNumberService(UamState state, ILogger<TenantPhon
         Require(!string.IsNullOrWhiteSpace(request.AssigneeId), "Say who the number is assigned to.");
         if (request.AssigneeType == PhoneNumberUsageType.User)
         {
-            FindUser(request.AssigneeId).PhoneNumbers.Add(new PhoneNumberData { Id = number.Id, Number = number.PhoneNumber, AllocationType = number.AllocationType, PhoneType = number.PhoneType });
+            FindUser(request.AssigneeId, number.TenantCode).PhoneNumbers.Add(new PhoneNumberData { Id = number.Id, Number = number.PhoneNumber, AllocationType = number.AllocationType, PhoneType = number.PhoneType });
         }
         (number.IsUsed, number.UsedByType, number.UsedById) = (true, request.AssigneeType, request.AssigneeId);
         number.ModifiedDate = DateTime.UtcNow;
@@ -35,13 +35,7 @@ public partial class TenantPhoneNumberService(UamState state, ILogger<TenantPhon
     {
         var number = FindTenant(request.TenantCode).PhoneNumbers.FirstOrDefault(n => n.PhoneNumber == Normalize(request.PhoneNumber))
             ?? throw new FaultException(NotFound("Phone number", request.PhoneNumber));
-        if (number.UsedByType == PhoneNumberUsageType.User && State.Users.TryGetValue(number.UsedById ?? string.Empty, out var user))
-        {
-            user.PhoneNumbers.RemoveAll(p => p.Id == number.Id);
-            user.ActivePhoneNumberId = user.ActivePhoneNumberId == number.Id ? null : user.ActivePhoneNumberId;
-        }
-        (number.IsUsed, number.UsedByType, number.UsedById) = (false, null, null);
-        number.ModifiedDate = DateTime.UtcNow;
+        Release(number);
         return new TenantPhoneNumberUpdateResponse { IsSuccess = true };
     });
 
@@ -177,6 +171,7 @@ public partial class TenantPhoneNumberService(UamState state, ILogger<TenantPhon
             if (stored.IsUsed == true)
             {
                 result.Warnings.Add($"{twilio.PhoneNumber} was in use by {stored.UsedByType} {stored.UsedById} and is released.");
+                Release(stored);
             }
             source.PhoneNumbers.Remove(stored);
             result.SourceRowRemoved = true;
@@ -255,6 +250,18 @@ public partial class TenantPhoneNumberService(UamState state, ILogger<TenantPhon
             });
             result.SuccessfullyInsertedCount++;
         }
+    }
+
+    /// <summary>Frees a number, taking it from the user who held it.</summary>
+    private void Release(TenantPhoneNumberData number)
+    {
+        if (number.UsedByType == PhoneNumberUsageType.User && State.Users.TryGetValue(number.UsedById ?? string.Empty, out var user))
+        {
+            user.PhoneNumbers.RemoveAll(p => p.Id == number.Id);
+            user.ActivePhoneNumberId = user.ActivePhoneNumberId == number.Id ? null : user.ActivePhoneNumberId;
+        }
+        (number.IsUsed, number.UsedByType, number.UsedById) = (false, null, null);
+        number.ModifiedDate = DateTime.UtcNow;
     }
 
     private TenantPhoneNumberData FindNumber(string tenantCode, string id) =>

@@ -143,16 +143,16 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
     public Task<UamGenericResponse<TenantSettingData>> UpdateBusinessHoursAsync(UpdateBusinessHoursRequestCommand request, CallContext context = default) => Run(() =>
     {
         var settings = FindTenant(request.TenantCode).Settings;
-        if (!string.IsNullOrEmpty(request.LocalTimezoneId))
-        {
-            Require(TimeZoneInfo.TryFindSystemTimeZoneById(request.LocalTimezoneId, out _), $"Unknown time zone '{request.LocalTimezoneId}'.");
-            settings.TenantCallSettings.LocalTimeZoneId = request.LocalTimezoneId;
-        }
         foreach (var slot in request.Timeslots ?? [])
         {
             Require(Enum.TryParse<DayOfWeek>(slot.DayOfTheWeek, true, out _), $"Unknown day '{slot.DayOfTheWeek}'.");
             Require(TimeOnly.TryParse(slot.StartTime, out var start) && TimeOnly.TryParse(slot.EndTime, out var end) && start < end,
                 $"{slot.DayOfTheWeek}: the start time must be a time before the end time.");
+        }
+        if (!string.IsNullOrEmpty(request.LocalTimezoneId))
+        {
+            Require(TimeZoneInfo.TryFindSystemTimeZoneById(request.LocalTimezoneId, out _), $"Unknown time zone '{request.LocalTimezoneId}'.");
+            settings.TenantCallSettings.LocalTimeZoneId = request.LocalTimezoneId;
         }
         settings.BusinessHours = request.Timeslots ?? [];
         return Modified(settings, context);
@@ -253,7 +253,7 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         lock (State.Gate)
         {
             var found = Filter(request.SearchTerm, request.TenantCode, request.Name, request.IsDeleted, request.CreatedFrom, request.CreatedTo, request.SortBy, request.SortDirection);
-            var page = found.Skip(request.PageOffset).Take(request.PageSize).ToList();
+            var page = found.Skip(request.PageOffset).Take(request.PageSize == -1 ? found.Count : request.PageSize).ToList();
             return Task.FromResult(new TenantListResponse
             {
                 Tenants = page.Select(t => new TenantInfo { Id = t.Settings.Id, Name = t.Name }).ToList(),
@@ -268,7 +268,7 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         lock (State.Gate)
         {
             var found = Filter(request.SearchTerm, request.TenantCode, request.Name, request.IsDeleted, request.CreatedFrom, request.CreatedTo, request.SortBy, request.SortDirection);
-            var page = found.Skip(request.PageOffset).Take(request.PageSize).ToList();
+            var page = found.Skip(request.PageOffset).Take(request.PageSize == -1 ? found.Count : request.PageSize).ToList();
             return Task.FromResult(new GetClientsResponse
             {
                 Clients = page.Select(t => new ClientData
@@ -510,8 +510,8 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         var tenant = FindTenant(request.TenantCode);
         Require((request.LicensePurchased ?? []).All(l => Enum.TryParse<LicenseType>(l.Type, true, out _) && l.Count >= 0),
             $"Licence types are {string.Join(", ", Enum.GetNames<LicenseType>())}, with counts of zero or more.");
-        tenant.License.Purchased = request.LicensePurchased ?? [];
         SetProductLicenses(tenant, request.ProductEnabledFeatures, request.ProductPurchased);
+        tenant.License.Purchased = request.LicensePurchased ?? [];
         return Updated(Modified(tenant.Settings, context));
     });
 
@@ -591,7 +591,7 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
     private List<TenantState> Filter(string searchTerm, string tenantCode, string name, bool? isDeleted, DateTime? createdFrom, DateTime? createdTo, string sortBy, string sortDirection)
     {
         var found = State.Tenants.Values
-            .Where(t => (t.Settings.IsDeleted == true) == (isDeleted == true))
+            .Where(t => isDeleted == null || (t.Settings.IsDeleted == true) == isDeleted)
             .Where(t => string.IsNullOrEmpty(searchTerm) || t.Settings.TenantCode.Contains(searchTerm, StringComparison.OrdinalIgnoreCase) || t.Name.Contains(searchTerm, StringComparison.OrdinalIgnoreCase))
             .Where(t => string.IsNullOrEmpty(tenantCode) || string.Equals(t.Settings.TenantCode, tenantCode, StringComparison.OrdinalIgnoreCase))
             .Where(t => string.IsNullOrEmpty(name) || t.Name.Contains(name, StringComparison.OrdinalIgnoreCase))

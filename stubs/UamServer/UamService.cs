@@ -16,7 +16,7 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
     private static readonly TimeSpan OtpLifetime = TimeSpan.FromMinutes(10);
 
     public Task<UamGenericResponse<UserData>> GetUserAsync(GetUserRequest request, CallContext context = default) =>
-        Run(() => FindUser(request.UserId));
+        Run(() => FindUser(request.UserId, CallerTenant(context)));
 
     public Task<UamGenericResponse<bool>> AllowCorsUrlAsync(AllowCorsRequest request, CallContext context = default) => Run(() =>
     {
@@ -27,7 +27,7 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
     });
 
     public Task<UamGenericResponse<UserData>> GetUserByRemoteIdAsync(GetUserByRemoteIdRequest request, CallContext context = default) =>
-        Run(() => State.Users.Values.FirstOrDefault(u => u.AuthInfo.RemoteId == request.RemoteId) ?? throw new FaultException(NotFound("User", request.RemoteId)));
+        Run(() => State.Users.Values.FirstOrDefault(u => !string.IsNullOrEmpty(request.RemoteId) && u.AuthInfo.RemoteId == request.RemoteId) ?? throw new FaultException(NotFound("User", request.RemoteId)));
 
     public Task<UamGenericListResponse<UserData>> GetUsersAsync(GetUsersRequest request, CallContext context = default) =>
         RunList(() => TenantUsers(context), request.PageOffset, request.PageSize);
@@ -65,7 +65,7 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
     {
         var ids = request.UserIds ?? [];
         Require(ids.Count > 0, "Give at least one user id.");
-        ids.ForEach(id => FindUser(id));
+        ids.ForEach(id => FindUser(id, CallerTenant(context)));
         ids.ForEach(id => State.Users.Remove(id));
         return true;
     });
@@ -75,11 +75,13 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
         var changed = new List<UserData>();
         foreach (var row in request.UserManagementInfos ?? [])
         {
-            var user = State.Users.Values.FirstOrDefault(u => string.Equals(u.Email, row.Email, StringComparison.OrdinalIgnoreCase))
+            var user = State.Users.Values.FirstOrDefault(u => u.TenantCode == CallerTenant(context) && string.Equals(u.Email, row.Email, StringComparison.OrdinalIgnoreCase))
                 ?? throw new FaultException(NotFound("User", row.Email));
             user.FirstName = row.FirstName ?? user.FirstName;
             user.LastName = row.LastName ?? user.LastName;
+            bool ownActive = user.PhoneNumbers.Any(n => n.Id == user.ActivePhoneNumberId);
             ApplyBasic(user, row);
+            user.ActivePhoneNumberId = ownActive ? null : user.ActivePhoneNumberId;
             changed.Add(Touch(user));
         }
         return changed;
@@ -101,9 +103,9 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
         {
             string number = string.IsNullOrWhiteSpace(request.CallDivertingNumber) ? preferences.CallDivertingNumber?.Number : request.CallDivertingNumber.Trim();
             Require(!string.IsNullOrEmpty(number), "Call diverting needs a number.");
-            if (preferences.CallDivertingNumber?.Number != number)
+            if (preferences.CallDivertingNumber?.Number != number || preferences.CallDivertingNumber.IsActive != true)
             {
-                // A new number is active only once the one-time password sent to it comes back.
+                // A new or not yet verified number is active only once the one-time password sent to it comes back.
                 preferences.CallDivertingNumber = new DivertingNumberData { Id = $"{Guid.NewGuid()}", Number = number, IsActive = false };
                 string code = RandomNumberGenerator.GetInt32(0, 1_000_000).ToString("D6");
                 State.DivertingOtps[user.Id] = new OneTimePasswordData { Code = code, GenarationTime = DateTime.UtcNow };
@@ -116,7 +118,7 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
 
     public Task<UamGenericResponse<UserData>> UpdateUserAvailability(UpdateAvailabilityStatusRequest request, CallContext context = default) => Run(() =>
     {
-        var user = string.IsNullOrEmpty(request.UserId) ? Caller(context) : FindUser(request.UserId);
+        var user = string.IsNullOrEmpty(request.UserId) ? Caller(context) : FindUser(request.UserId, CallerTenant(context));
         var status = user.UserStatus;
         if (!string.IsNullOrEmpty(status.ConnectedCallId) && string.IsNullOrEmpty(request.ConnectedCallId))
         {
@@ -148,7 +150,7 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
     public Task<UamGenericListResponse<UserData>> UpdateUserLicenseType(SetUserLicenseTypeRequest request, CallContext context = default) => RunList(() =>
     {
         var assignments = request.UserLicenseInfo ?? [];
-        var users = assignments.Select(a => FindUser(a.UserId)).ToList();
+        var users = assignments.Select(a => FindUser(a.UserId, CallerTenant(context))).ToList();
         for (int i = 0; i < users.Count; i++)
         {
             users[i].LicenseType = assignments[i].LicenseType;
@@ -159,7 +161,7 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
 
     public Task<UamGenericResponse<UserData>> UpdateVoicemailSettings(UpdateVoicemailSettingsRequest request, CallContext context = default) => Run(() =>
     {
-        var user = FindUser(request.UserId);
+        var user = FindUser(request.UserId, CallerTenant(context));
         user.Preferences.EnableVoicemail = request.EnableVoicemail;
         user.Preferences.SendVoicemailEmail = request.SendVoicemailEmail;
         return Touch(user);
@@ -167,7 +169,7 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
 
     public Task<UamGenericResponse<UserData>> DeleteVoicemail(DeleteVoicemailRequest request, CallContext context = default) => Run(() =>
     {
-        var user = FindUser(request.UserId);
+        var user = FindUser(request.UserId, CallerTenant(context));
         var voicemail = FindVoicemail(user, request.VoicemailId);
         Require(voicemail.IsActive != true, "The active voicemail cannot be deleted.");
         user.Voicemails.Remove(voicemail);
@@ -177,7 +179,7 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
 
     public Task<UamGenericResponse<UserData>> SetActivePhoneNumber(SetActivePhoneNumberRequest request, CallContext context = default) => Run(() =>
     {
-        var user = FindUser(request.UserId);
+        var user = FindUser(request.UserId, CallerTenant(context));
         var numbers = request.IsTenant
             ? FindTenant(user.TenantCode).PhoneNumbers.Select(n => n.Id)
             : user.PhoneNumbers.Select(n => n.Id);
@@ -185,24 +187,24 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
         {
             throw new FaultException(NotFound("Phone number", request.PhoneNumberId));
         }
-        user.ActivePhoneNumberId = request.PhoneNumberId;
         if (!string.IsNullOrEmpty(request.VoicemailId))
         {
             Activate(user, request.VoicemailId);
         }
+        user.ActivePhoneNumberId = request.PhoneNumberId;
         return Touch(user);
     });
 
     public Task<UamGenericResponse<UserData>> SetActiveVoicemail(SetActiveVoicemailRequest request, CallContext context = default) => Run(() =>
     {
-        var user = FindUser(request.UserId);
+        var user = FindUser(request.UserId, CallerTenant(context));
         Activate(user, request.VoicemailId);
         return Touch(user);
     });
 
     public Task<UamGenericResponse<UserData>> SetOutgoingCallerIdPreference(SetOutgoingCallerIdRequest request, CallContext context = default) => Run(() =>
     {
-        var user = FindUser(request.UserId);
+        var user = FindUser(request.UserId, CallerTenant(context));
         user.Preferences.OutgoingCallerIdPreference = request.CallerIdType;
         user.Preferences.OutgoingCallerIdPhoneNumberId = request.PhoneNumberId;
         return Touch(user);
@@ -210,15 +212,15 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
 
     public Task<UamGenericResponse<UserData>> UpdateWrapupTimer(UpdateWrapupTimerRequest request, CallContext context = default) => Run(() =>
     {
-        var user = FindUser(request.UserId);
-        Require(request.CurrentDurationMinutes >= 1, "The wrap-up duration is at least one minute.");
+        var user = FindUser(request.UserId, CallerTenant(context));
+        Require(!request.IsEnabled || request.CurrentDurationMinutes >= 1, "The wrap-up duration is at least one minute.");
         user.Preferences.WrapupTimer = new WrapupTimerData { IsEnabled = request.IsEnabled, CurrentDurationMinutes = request.CurrentDurationMinutes };
         return Touch(user);
     });
 
     public Task<UamGenericResponse<UserData>> UploadVoicemail(UploadVoicemailRequest request, CallContext context = default) => Run(() =>
     {
-        var user = FindUser(request.UserId);
+        var user = FindUser(request.UserId, CallerTenant(context));
         var data = request.Data ?? [];
         string error = VoicemailMediaConstraints.GetBytePayloadErrorMessage(request.DataFileName, data.Length);
         Require(error == null, error);
@@ -249,7 +251,7 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
 
     public Task<UamGenericResponse<UserCallStatusData>> GetUserLastCallWrapUpStatus(UserLastCallWrapUpStatusRequest request, CallContext context = default) => Run(() =>
     {
-        var user = FindUser(request.UserId);
+        var user = FindUser(request.UserId, CallerTenant(context));
         var timer = user.Preferences.WrapupTimer;
         DateTime? endsAt = timer.IsEnabled ? user.UserStatus.LastCallEndedAt?.AddMinutes(timer.CurrentDurationMinutes) : null;
         return new UserCallStatusData
@@ -337,7 +339,7 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
 
     public Task<UamGenericResponse<V2UserData>> UpdateUserV2Async(UpdateUserV2Request request, CallContext context = default) => Run(() =>
     {
-        var user = FindUser(request.UserId);
+        var user = FindUser(request.UserId, CallerTenant(context));
         if (request.Email != null && !string.Equals(request.Email, user.Email, StringComparison.OrdinalIgnoreCase))
         {
             RequireNewEmail(request.Email);
@@ -383,7 +385,7 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
     });
 
     public Task<UamGenericResponse<V2UserData>> GetUserV2Async(GetUserRequest request, CallContext context = default) =>
-        Run(() => ToV2(FindUser(request.UserId)));
+        Run(() => ToV2(FindUser(request.UserId, CallerTenant(context))));
 
     public Task<UamGenericListResponse<V2UserData>> GetUsersV2Async(GetUsersRequest request, CallContext context = default) =>
         RunList(() => TenantUsers(context).Select(ToV2), request.PageOffset, request.PageSize);
