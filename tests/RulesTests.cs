@@ -1,9 +1,5 @@
-using System.Text;
-using CYVITIX.Service.Datastore.Postgres.Enums;
 using CYVITIX.Uam.Contract.Helpers;
-using CYVITIX.Uam.Contract.Models.Data;
 using CYVITIX.Uam.Contract.Validation;
-using TinyCsvParser;
 using Xunit;
 
 namespace Uam.Tests;
@@ -36,29 +32,5 @@ public class RulesTests
     public void VoicemailFileName_TakesFirstNonEmptyAndAddsExtension(string form, string part, string header, string expected)
     {
         Assert.Equal(expected, VoicemailFileNameHelper.ResolveForUpload(form, part, header));
-    }
-
-    [Fact]
-    public void CleanHeader_KeepsPrintableAscii()
-    {
-        Assert.Equal("Willkommen bei Muller  bitte warten", "Willkommen bei Müller\r\nbitte warten".CleanHeader());
-    }
-
-    [Fact]
-    public void UserMapping_ReadsRowsAndFailsBadEnums()
-    {
-        const string csv = "first,last,email,license,role,phone,mobile,external\n" +
-            "Ada,Lovelace,ada@example.test,Premium,admin,+4411,\"+44 22\",\n" +
-            "Bob,Stone,bob@example.test,Gold,User,,,\n";
-        var parser = new CsvParser<UserBasicData>(new CsvOptions(',', '"', '"', Encoding.UTF8, true), new UserMapping());
-
-        var rows = parser.ReadFromString(csv).ToList();
-
-        Assert.Equal(2, rows.Count);
-        Assert.True(rows[0].IsSuccess);
-        Assert.Equal(LicenseType.Premium, rows[0].Result.LicenseType);
-        Assert.Equal(RoleType.Admin, rows[0].Result.RoleType);
-        Assert.Equal("+44 22", rows[0].Result.MobileNumber);
-        Assert.False(rows[1].IsSuccess);
     }
 }

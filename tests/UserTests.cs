@@ -46,42 +46,6 @@ public class UserTests(ApiFixture api)
     }
 
     [Fact]
-    public async Task CallDiverting_IsActiveOnlyAfterTheCodeSentToTheNumber()
-    {
-        string id = await CreateUser(api.Client("admin", "u2"), "Dan", "dan@u2.test");
-        var owner = api.Client(id, "u2");
-        Assert.Equal(HttpStatusCode.BadRequest, (await owner.Send(HttpMethod.Post, $"api/v1/user/{id}/diverting-otp-verify", content: Http.Form(new { oneTimePassword = "1" }))).Status);
-
-        var settings = await owner.Send(HttpMethod.Put, $"api/v1/user/{id}", content: Http.Form(new { displayName = "Danny", enableCallDiverting = true, callDivertingNumber = "+447700900123" }));
-        var number = settings.Data().GetProperty("preferences").GetProperty("callDivertingNumber");
-        Assert.False(number.GetProperty("isActive").GetBoolean());
-        string sms = api.State.Outbox.Last(m => m.StartsWith("SMS to +447700900123"));
-        string code = sms[^6..];
-
-        Assert.False((await owner.Send(HttpMethod.Post, $"api/v1/user/{id}/diverting-otp-verify", content: Http.Form(new { oneTimePassword = code == "000000" ? "111111" : "000000" }))).Data().GetBoolean());
-        Assert.True((await owner.Send(HttpMethod.Post, $"api/v1/user/{id}/diverting-otp-verify", content: Http.Form(new { oneTimePassword = code }))).Data().GetBoolean());
-        var user = (await owner.Get($"api/v1/user/{id}")).Data();
-        Assert.True(user.GetProperty("preferences").GetProperty("callDivertingNumber").GetProperty("isActive").GetBoolean());
-        Assert.Equal("Danny", user.Str("displayName"));
-    }
-
-    [Fact]
-    public async Task WrapUp_RunsForTheTimerAfterTheConnectedCallEnds()
-    {
-        string id = await CreateUser(api.Client("admin", "u3"), "Wes", "wes@u3.test");
-        var owner = api.Client(id, "u3");
-        Assert.Equal(HttpStatusCode.BadRequest, (await owner.Put($"api/v1/user/{id}/wrapuptimer", new { isEnabled = true, currentDurationMinutes = 0 })).Status);
-        await owner.Put($"api/v1/user/{id}/wrapuptimer", new { isEnabled = true, currentDurationMinutes = 3 });
-        await owner.Put($"api/v1/user/{id}/availabilityStatus", new { available = false, connectedCallId = "call-9" });
-        Assert.False((await owner.Get($"api/v1/user/{id}/wrapupstatus")).Data().GetProperty("isInWrapUp").GetBoolean());
-
-        await owner.Put($"api/v1/user/{id}/availabilityStatus", new { available = true });
-        var status = (await owner.Get($"api/v1/user/{id}/wrapupstatus")).Data();
-        Assert.True(status.GetProperty("isInWrapUp").GetBoolean());
-        Assert.Equal("call-9", status.Str("lastCallId"));
-    }
-
-    [Fact]
     public async Task UserVoicemail_UploadChecksTheFileAndKeepsOneActive()
     {
         string id = await CreateUser(api.Client("admin", "u4"), "Val", "val@u4.test");

@@ -25,7 +25,7 @@ namespace CYVITIX.Service.Base.Constants
 
 namespace CYVITIX.Service.Base.Attributes
 {
-    /// <summary>Marks a media address that a reader gets with a shared access token attached.</summary>
+    /// <summary>A marker on a media address, only: nothing attaches a shared access token here.</summary>
     [AttributeUsage(AttributeTargets.Property)]
     public sealed class AttachSharedAccessTokenAttribute : Attribute
     {
@@ -100,10 +100,8 @@ namespace CYVITIX.Service.Base.Services.Context
     /// <summary>The signed-in caller of the current request.</summary>
     public interface IRequestData
     {
-        string RequestId { get; }
         string UserId { get; }
         string TenantCode { get; }
-        string[] Scopes { get; }
     }
 
     /// <summary>Per request: read from the signed-in user's claims.</summary>
@@ -111,16 +109,13 @@ namespace CYVITIX.Service.Base.Services.Context
     {
         private ClaimsPrincipal User => accessor.HttpContext?.User;
 
-        public string RequestId => accessor.HttpContext?.TraceIdentifier ?? string.Empty;
         public string UserId => User?.FindFirstValue(ClaimTypes.NameIdentifier);
         public string TenantCode => User?.FindFirstValue(CallMetadata.TenantCode);
-        public string[] Scopes => User?.FindAll(CallMetadata.Scope).Select(c => c.Value).ToArray() ?? [];
     }
 
-    /// <summary>Names of the call metadata entries that carry the caller to a gRPC server.</summary>
+    /// <summary>Names of the call metadata entries that carry the caller to a gRPC server; Scope is the claim type of the caller's scopes.</summary>
     public static class CallMetadata
     {
-        public const string RequestId = "x-request-id";
         public const string UserId = "x-user-id";
         public const string TenantCode = "x-tenant-code";
         public const string Scope = "x-scope";
@@ -177,6 +172,8 @@ namespace CYVITIX.Service.Base.Services.Discovery
 
 namespace CYVITIX.Service.Base.Controllers
 {
+    /// <summary>An API controller: a request body it cannot read is answered 400 before the action runs.</summary>
+    [ApiController]
     public abstract class ApiController(ILogger logger) : ControllerBase
     {
         /// <summary>Bytes per message when a file is streamed to a gRPC server.</summary>
@@ -188,10 +185,8 @@ namespace CYVITIX.Service.Base.Controllers
         {
             var headers = new Metadata
             {
-                { CallMetadata.RequestId, requestData.RequestId ?? string.Empty },
                 { CallMetadata.UserId, requestData.UserId ?? string.Empty },
                 { CallMetadata.TenantCode, requestData.TenantCode ?? string.Empty },
-                { CallMetadata.Scope, string.Join(' ', requestData.Scopes ?? []) },
             };
             return new CallContext(new CallOptions(headers, cancellationToken: cancellationToken));
         }

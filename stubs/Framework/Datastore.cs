@@ -6,18 +6,18 @@ namespace CYVITIX.Service.Datastore.Postgres.Enums
 
     public enum RoleType { User, Manager, Admin }
 
-    public enum CRMType { None, Salesforce, HubSpot, Dynamics }
+    public enum CRMType { None, Salesforce }
 
-    public enum PaymentProvider { None, Stripe }
+    public enum PaymentProvider { None }
 
     public enum MediaPlaybackMode { Audio, TextToSpeech }
 
-    public enum ActionType { CreateTask, SendSms, SendEmail, Webhook }
+    public enum ActionType { SendSms, Webhook }
 
-    public enum OutgoingCallerIdPreference { Personal, Company, Withheld }
+    public enum OutgoingCallerIdPreference { Company, Withheld }
 }
 
 namespace CYVITIX.Service.Datastore.Postgres.Constants
 {
-    public enum PhoneNumberUsageType { User, Team, Tenant }
+    public enum PhoneNumberUsageType { User }
 }

@@ -13,10 +13,12 @@ public interface IModule
 
 /// <summary>Registers the class as a singleton for each service interface it implements.</summary>
 [AttributeUsage(AttributeTargets.Class, Inherited = false)]
-public sealed class SingletonServiceAttribute(bool allow_registered = true) : Attribute
+public sealed class SingletonServiceAttribute : Attribute
 {
-    /// <summary>False keeps a registration the host already made for the same interface.</summary>
-    public bool AllowRegistered { get; } = allow_registered;
+    /// <param name="allow_registered">Every use passes false: a registration the host already made for the same interface is kept.</param>
+    public SingletonServiceAttribute(bool allow_registered)
+    {
+    }
 }
 
 public static class ServiceCollectionExtensions
@@ -26,23 +28,14 @@ public static class ServiceCollectionExtensions
     {
         foreach (var type in typeof(TModule).Assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract))
         {
-            var attribute = type.GetCustomAttribute<SingletonServiceAttribute>();
-            if (attribute == null)
+            if (type.GetCustomAttribute<SingletonServiceAttribute>() == null)
             {
                 continue;
             }
             services.TryAddSingleton(type);
             foreach (var serviceType in type.GetInterfaces())
             {
-                var descriptor = ServiceDescriptor.Singleton(serviceType, sp => sp.GetRequiredService(type));
-                if (attribute.AllowRegistered)
-                {
-                    services.Add(descriptor);
-                }
-                else
-                {
-                    services.TryAdd(descriptor);
-                }
+                services.TryAdd(ServiceDescriptor.Singleton(serviceType, sp => sp.GetRequiredService(type)));
             }
         }
         return services;

@@ -30,13 +30,16 @@ namespace TinyCsvParser.Models
 
 namespace TinyCsvParser
 {
-    public class CsvOptions(char delimiter, char quote, char escape, Encoding encoding, bool skipHeader)
+    public class CsvOptions
     {
-        public char Delimiter { get; } = delimiter;
-        public char Quote { get; } = quote;
-        public char Escape { get; } = escape;
-        public Encoding Encoding { get; } = encoding;
-        public bool SkipHeader { get; } = skipHeader;
+        /// <param name="encoding">Not read: the parser reads from a string.</param>
+        public CsvOptions(char delimiter, char quote, char escape, Encoding encoding, bool skipHeader) =>
+            (Delimiter, Quote, Escape, SkipHeader) = (delimiter, quote, escape, skipHeader);
+
+        public char Delimiter { get; }
+        public char Quote { get; }
+        public char Escape { get; }
+        public bool SkipHeader { get; }
     }
 
     /// <summary>Maps columns by zero-based index onto properties: text, numbers, booleans and enums by name.</summary>

@@ -1,3 +1,4 @@
+// Part of the stand-in for the UAM gRPC server (see Program.cs): the tenants' call dispositions.
 using CYVITIX.Uam.Contract.Models;
 using CYVITIX.Uam.Contract.Models.CallDisposition;
 using CYVITIX.Uam.Contract.Services;

@@ -1,3 +1,4 @@
+// Part of the stand-in for the UAM gRPC server (see Program.cs): voicemail e-mails, kept in the outbox instead of sent.
 using CYVITIX.Uam.Contract.Models;
 using CYVITIX.Uam.Contract.Services;
 using ProtoBuf.Grpc;

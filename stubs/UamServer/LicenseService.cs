@@ -1,3 +1,4 @@
+// Part of the stand-in for the UAM gRPC server (see Program.cs): the tenants' seat licences.
 using CYVITIX.Service.Base.Constants;
 using CYVITIX.Uam.Contract.Models;
 using CYVITIX.Uam.Contract.Models.Data;

@@ -1,3 +1,4 @@
+// Part of the stand-in for the UAM gRPC server (see Program.cs): what every service shares: the state, the caller and the error responses.
 using CYVITIX.Service.Base.Constants;
 using CYVITIX.Service.Base.Models;
 using CYVITIX.Service.Base.Services.Context;
@@ -14,9 +15,9 @@ public abstract class ServiceBase(UamState state, ILogger logger)
     protected UamState State { get; } = state;
     protected ILogger Logger { get; } = logger;
 
-    /// <summary>The last value of a call metadata entry; the controllers may add a name twice.</summary>
+    /// <summary>The value of a call metadata entry.</summary>
     protected static string Header(CallContext context, string name) =>
-        context.RequestHeaders?.LastOrDefault(e => string.Equals(e.Key, name, StringComparison.OrdinalIgnoreCase))?.Value;
+        context.RequestHeaders?.FirstOrDefault(e => string.Equals(e.Key, name, StringComparison.OrdinalIgnoreCase))?.Value;
 
     protected static string CallerId(CallContext context) => Header(context, CallMetadata.UserId);
 

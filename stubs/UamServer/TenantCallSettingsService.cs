@@ -1,3 +1,4 @@
+// Part of the stand-in for the UAM gRPC server (see Program.cs): the tenants' call settings and their audio.
 using CYVITIX.Uam.Contract.Models;
 using CYVITIX.Uam.Contract.Models.Enums;
 using CYVITIX.Uam.Contract.Models.TenantCallSettingsRequests;

@@ -1,3 +1,4 @@
+// Part of the stand-in for the UAM gRPC server (see Program.cs): the tenants' phone numbers and the Twilio account's numbers.
 using System.Text.RegularExpressions;
 using CYVITIX.Service.Datastore.Postgres.Constants;
 using CYVITIX.Uam.Contract.Models;

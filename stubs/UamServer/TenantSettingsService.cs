@@ -1,3 +1,4 @@
+// Part of the stand-in for the UAM gRPC server (see Program.cs): the tenants and their settings, v1 and v2.
 using System.Text.Json;
 using CYVITIX.Service.Base.Constants;
 using CYVITIX.Service.Datastore.Postgres.Enums;

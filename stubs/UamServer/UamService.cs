@@ -1,3 +1,4 @@
+// Part of the stand-in for the UAM gRPC server (see Program.cs): the users.
 using System.Security.Cryptography;
 using System.Text;
 using CYVITIX.Service.Datastore.Postgres.Enums;
