@@ -1,5 +1,6 @@
 // Part of the stand-in for the UAM gRPC server (see Program.cs): the tenants' seat licences.
 using CYVITIX.Service.Base.Constants;
+using CYVITIX.Service.Datastore.Postgres.Enums;
 using CYVITIX.Uam.Contract.Models;
 using CYVITIX.Uam.Contract.Models.Data;
 using CYVITIX.Uam.Contract.Services;
@@ -42,7 +43,7 @@ public class LicenseService(UamState state, ILogger<LicenseService> logger) : Se
         var tenant = FindTenant(CallerTenant(context));
         if (tenant.Licenses.Any(l => l.Type == request.Type || l.Id == request.Id))
         {
-            throw new FaultException(Error(ErrorCodes.AlreadyExists, "License exists", $"The tenant already has a {request.Type} license."));
+            throw Exists(request.Type);
         }
         var license = new LicenseData
         {
@@ -62,7 +63,7 @@ public class LicenseService(UamState state, ILogger<LicenseService> logger) : Se
         var license = FindLicense(context, request.Id);
         if (FindTenant(CallerTenant(context)).Licenses.Any(l => l.Type == request.Type && l != license))
         {
-            throw new FaultException(Error(ErrorCodes.AlreadyExists, "License exists", $"The tenant already has a {request.Type} license."));
+            throw Exists(request.Type);
         }
         MergeFeatures(license, request.FeatureSettings);
         license.Type = request.Type;
@@ -70,6 +71,9 @@ public class LicenseService(UamState state, ILogger<LicenseService> logger) : Se
         license.FeatureSettings.RemoveAll(f => request.RemovedFeatures?.Contains(f.Name) == true);
         return license;
     });
+
+    private static FaultException Exists(LicenseType type) =>
+        new(Error(ErrorCodes.AlreadyExists, "License exists", $"The tenant already has a {type} license."));
 
     private LicenseData FindLicense(CallContext context, string id) =>
         FindTenant(CallerTenant(context)).Licenses.FirstOrDefault(l => l.Id == id) ?? throw new FaultException(NotFound("License", id));

@@ -254,7 +254,7 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         lock (State.Gate)
         {
             var found = Filter(request.SearchTerm, request.TenantCode, request.Name, request.IsDeleted, request.CreatedFrom, request.CreatedTo, request.SortBy, request.SortDirection);
-            var page = found.Skip(request.PageOffset).Take(request.PageSize == -1 ? found.Count : request.PageSize).ToList();
+            var page = PageOf(found, request.PageOffset, request.PageSize);
             return Task.FromResult(new TenantListResponse
             {
                 Tenants = page.Select(t => new TenantInfo { Id = t.Settings.Id, Name = t.Name }).ToList(),
@@ -269,7 +269,7 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         lock (State.Gate)
         {
             var found = Filter(request.SearchTerm, request.TenantCode, request.Name, request.IsDeleted, request.CreatedFrom, request.CreatedTo, request.SortBy, request.SortDirection);
-            var page = found.Skip(request.PageOffset).Take(request.PageSize == -1 ? found.Count : request.PageSize).ToList();
+            var page = PageOf(found, request.PageOffset, request.PageSize);
             return Task.FromResult(new GetClientsResponse
             {
                 Clients = page.Select(t => new ClientData
@@ -606,6 +606,10 @@ public class TenantSettingsService(UamState state, ILogger<TenantSettingsService
         };
         return (string.Equals(sortDirection, "desc", StringComparison.OrdinalIgnoreCase) ? found.OrderByDescending(key) : found.OrderBy(key)).ToList();
     }
+
+    /// <summary>A page of the list; a size of -1 takes all from the offset.</summary>
+    private static List<TenantState> PageOf(List<TenantState> found, int offset, int size) =>
+        found.Skip(offset).Take(size == -1 ? found.Count : size).ToList();
 
     private static Pagination Page(int count, int offset, int limit) => new() { Count = count, Offset = offset, Limit = limit };
 

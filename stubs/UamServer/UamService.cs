@@ -80,9 +80,7 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
                 ?? throw new FaultException(NotFound("User", row.Email));
             user.FirstName = row.FirstName ?? user.FirstName;
             user.LastName = row.LastName ?? user.LastName;
-            bool ownActive = user.PhoneNumbers.Any(n => n.Id == user.ActivePhoneNumberId);
             ApplyBasic(user, row);
-            user.ActivePhoneNumberId = ownActive ? null : user.ActivePhoneNumberId;
             changed.Add(Touch(user));
         }
         return changed;
@@ -455,7 +453,9 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
         var numbers = new[] { ("Phone", row.PhoneNumber), ("Mobile", row.MobileNumber), ("External", row.ExternalNumber) }
             .Where(n => !string.IsNullOrWhiteSpace(n.Item2))
             .Select(n => new PhoneNumberData { Number = n.Item2.Trim(), PhoneType = n.Item1 });
+        bool ownActive = user.PhoneNumbers.Any(n => n.Id == user.ActivePhoneNumberId);
         user.PhoneNumbers = numbers.ToList();
+        user.ActivePhoneNumberId = ownActive ? null : user.ActivePhoneNumberId;
     }
 
     private void ApplyV2(UserData user, string username, string licenseType, string roleType, List<string> phoneNumbers, List<string> features, string extensionCode)
