@@ -463,7 +463,9 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
         user.Username = username ?? user.Username;
         user.LicenseType = string.IsNullOrEmpty(licenseType) ? user.LicenseType : ParseEnum<LicenseType>(licenseType, "License type");
         user.Role = string.IsNullOrEmpty(roleType) ? user.Role : ParseEnum<RoleType>(roleType, "Role type");
+        bool ownActive = phoneNumbers != null && user.PhoneNumbers.Any(n => n.Id == user.ActivePhoneNumberId);
         user.PhoneNumbers = phoneNumbers?.Select(n => new PhoneNumberData { Number = n, PhoneType = "Phone" }).ToList() ?? user.PhoneNumbers;
+        user.ActivePhoneNumberId = ownActive ? null : user.ActivePhoneNumberId;
         user.Features = features ?? user.Features;
         user.ExtensionCode = extensionCode ?? user.ExtensionCode;
     }
