@@ -453,9 +453,13 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
         var numbers = new[] { ("Phone", row.PhoneNumber), ("Mobile", row.MobileNumber), ("External", row.ExternalNumber) }
             .Where(n => !string.IsNullOrWhiteSpace(n.Item2))
             .Select(n => new PhoneNumberData { Number = n.Item2.Trim(), PhoneType = n.Item1 });
-        bool ownActive = user.PhoneNumbers.Any(n => n.Id == user.ActivePhoneNumberId);
+        ReplaceNumbers(user, numbers);
+    }
+
+    private static void ReplaceNumbers(UserData user, IEnumerable<PhoneNumberData> numbers)
+    {
+        user.ActivePhoneNumberId = user.PhoneNumbers.Any(n => n.Id == user.ActivePhoneNumberId) ? null : user.ActivePhoneNumberId;
         user.PhoneNumbers = numbers.ToList();
-        user.ActivePhoneNumberId = ownActive ? null : user.ActivePhoneNumberId;
     }
 
     private void ApplyV2(UserData user, string username, string licenseType, string roleType, List<string> phoneNumbers, List<string> features, string extensionCode)
@@ -463,9 +467,10 @@ public class UamService(UamState state, ILogger<UamService> logger) : ServiceBas
         user.Username = username ?? user.Username;
         user.LicenseType = string.IsNullOrEmpty(licenseType) ? user.LicenseType : ParseEnum<LicenseType>(licenseType, "License type");
         user.Role = string.IsNullOrEmpty(roleType) ? user.Role : ParseEnum<RoleType>(roleType, "Role type");
-        bool ownActive = phoneNumbers != null && user.PhoneNumbers.Any(n => n.Id == user.ActivePhoneNumberId);
-        user.PhoneNumbers = phoneNumbers?.Select(n => new PhoneNumberData { Number = n, PhoneType = "Phone" }).ToList() ?? user.PhoneNumbers;
-        user.ActivePhoneNumberId = ownActive ? null : user.ActivePhoneNumberId;
+        if (phoneNumbers != null)
+        {
+            ReplaceNumbers(user, phoneNumbers.Select(n => new PhoneNumberData { Number = n, PhoneType = "Phone" }));
+        }
         user.Features = features ?? user.Features;
         user.ExtensionCode = extensionCode ?? user.ExtensionCode;
     }
