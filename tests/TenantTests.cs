@@ -188,6 +188,20 @@ public class TenantTests(ApiFixture api)
         Assert.Equal(System.Text.Json.JsonValueKind.Null, call.GetProperty("callHoldMessage").ValueKind);
         Assert.Equal("menu.m4a", call.Str("autoAttendantMenuAudioFileName"));
         Assert.Equal("Closed", call.Str("outOfHoursMessage"));
+
+        // A backend that drops every connection: its failure is no invalid file.
+        var dropping = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+        dropping.Start();
+        _ = Task.Run(async () => { while (true) (await dropping.AcceptTcpClientAsync()).Dispose(); });
+        using var broken = ApiFixture.HostWith($"http://{dropping.LocalEndpoint}");
+        var client = broken.CreateClient();
+        client.DefaultRequestHeaders.Add("X-User-Id", "admin");
+        client.DefaultRequestHeaders.Add("X-Scope", "admin");
+        foreach (string part in new[] { "voicemail", "call-waiting" })
+        {
+            Assert.Equal(HttpStatusCode.InternalServerError, (await client.Send(HttpMethod.Patch, $"api/v2/tenant-settings/t9/{part}", content: Http.Form(null, ("audioFile", "x.wav", Http.Bytes(20))))).Status);
+        }
+        dropping.Stop();
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using Asp.Versioning;
+using Grpc.Core;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -426,8 +427,8 @@ public class TenantCallSettingsController(
       context.RequestHeaders.Add("X-MusicFileName", waitingRequest.WaitingMusic.FileName);
     }
 
-    // Any exception from here on becomes the same InvalidInput file-upload error, whatever its
-    // cause. This includes a failure of the remote call itself.
+    // A remote call refused for its size becomes the InvalidInput file-upload error below. Any
+    // other failure is not caught here.
     try
     {
       // These arrays are first used as read buffers of one chunk each. Each is then replaced by
@@ -489,10 +490,8 @@ public class TenantCallSettingsController(
 
       return response;
     }
-    catch (Exception)
+    catch (RpcException ex) when (ex.StatusCode == Grpc.Core.StatusCode.ResourceExhausted)
     {
-      // The same title and text are returned for every caught exception. The text alone does not
-      // tell a size problem from any other failure.
       return new UamGenericResponse<TenantSettingData>(new GrpcError
       {
         Title     = "FileUpload Exception",
@@ -633,24 +632,22 @@ public class TenantCallSettingsController(
 
     var waitingRequest = phoneSystemAudioRequest.CallWaitingRequest;
 
-    // The waiting result is discarded. Its exceptions are caught inside the helper and turned into
-    // an error value, so a failure here does not stop the next steps.
-    await UpdateCallWaitingAudio(waitingRequest, tenantCallSettingsService, context, cancellationToken).ConfigureAwait(false);
+    // An error value from the waiting step does not stop the next steps; it is returned at the end.
+    var waitingResponse = await UpdateCallWaitingAudio(waitingRequest, tenantCallSettingsService, context, cancellationToken).ConfigureAwait(false);
 
     var holdingRequest = phoneSystemAudioRequest.CallHoldingRequest;
 
-    // The holding result is also discarded. Unlike the waiting helper, this one has no catch, so
-    // an exception here ends the request before out-of-hours is sent.
-    await UpdateCallHoldingAudio(holdingRequest, tenantCallSettingsService, ConfigureFileUploadContext(_requestData, cancellationToken), cancellationToken).ConfigureAwait(false);
+    // Like the waiting result, an error value here is returned at the end. An exception ends the
+    // request before out-of-hours is sent.
+    var holdingResponse = await UpdateCallHoldingAudio(holdingRequest, tenantCallSettingsService, ConfigureFileUploadContext(_requestData, cancellationToken), cancellationToken).ConfigureAwait(false);
 
     var outOfHoursRequest = phoneSystemAudioRequest.OutOfHoursRequest;
 
-    // Only the out-of-hours response reaches the client, even when an earlier step returned an
-    // error.
+    // The out-of-hours response reaches the client only when no earlier step returned an error.
     var response = await UpdateCallOutOfHoursAudio(outOfHoursRequest, tenantCallSettingsService, ConfigureFileUploadContext(_requestData, cancellationToken), cancellationToken)
                      .ConfigureAwait(false);
 
-    return FormatDataResponse(response, nameof(UpdateCallSystemAudio));
+    return FormatDataResponse(waitingResponse.Error is not null ? waitingResponse : holdingResponse.Error is not null ? holdingResponse : response, nameof(UpdateCallSystemAudio));
   }
 
   /// <summary>
@@ -690,7 +687,7 @@ public class TenantCallSettingsController(
 
   /// <summary>
   /// Reads both auto-attendant files fully into memory and sends them in one command, like the
-  /// call-waiting upload. Any exception is turned into the same InvalidInput error.
+  /// call-waiting upload. A remote call refused for its size is turned into the same InvalidInput error.
   /// </summary>
   private async Task<UamGenericResponse<TenantSettingData>> UpdateCallRouting(UpdateCallRoutingSettingsRequest routingRequest, ITenantCallSettingsService tenantCallSettingsService, CallContext context,
                                                 CancellationToken cancellationToken)
@@ -770,9 +767,9 @@ public class TenantCallSettingsController(
 
       return response;
     }
-    catch (Exception)
+    catch (RpcException ex) when (ex.StatusCode == Grpc.Core.StatusCode.ResourceExhausted)
     {
-      // Same fixed error as the call-waiting upload, whatever the exception.
+      // Same fixed error as the call-waiting upload.
       return new UamGenericResponse<TenantSettingData>(new GrpcError
       {
         Title     = "FileUpload Exception",

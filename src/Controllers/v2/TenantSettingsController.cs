@@ -1,4 +1,5 @@
 using Asp.Versioning;
+using Grpc.Core;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -398,7 +399,7 @@ public class TenantSettingsController(
                 ErrorCode = "InvalidInput"
             }), nameof(UpdateVoicemailSettings));
         }
-        catch (Exception)
+        catch (Exception ex) when (ex is not RpcException)
         {
             return FormatResponse(new UamGenericResponse<UpdateTenantResponse>(new GrpcError
             {
@@ -526,7 +527,7 @@ public class TenantSettingsController(
                 ErrorCode = "InvalidInput"
             }), nameof(UpdateCallWaitingSettings));
         }
-        catch (Exception ex)
+        catch (Exception ex) when (ex is not RpcException)
         {
             return FormatResponse(new UamGenericResponse<UpdateTenantResponse>(new GrpcError
             {
@@ -602,7 +603,7 @@ public class TenantSettingsController(
                 ErrorCode = "InvalidInput"
             }), nameof(UpdateCallHoldSettings));
         }
-        catch (Exception ex)
+        catch (Exception ex) when (ex is not RpcException)
         {
             return FormatResponse(new UamGenericResponse<UpdateTenantResponse>(new GrpcError
             {
@@ -693,7 +694,7 @@ public class TenantSettingsController(
                 ErrorCode = "InvalidInput"
             }), nameof(UpdateAutoAttendantSettings));
         }
-        catch (Exception ex)
+        catch (Exception ex) when (ex is not RpcException)
         {
             return FormatResponse(new UamGenericResponse<UpdateTenantResponse>(new GrpcError
             {
@@ -769,7 +770,7 @@ public class TenantSettingsController(
                 ErrorCode = "InvalidInput"
             }), nameof(UpdateOutOfHoursSettings));
         }
-        catch (Exception ex)
+        catch (Exception ex) when (ex is not RpcException)
         {
             return FormatResponse(new UamGenericResponse<UpdateTenantResponse>(new GrpcError
             {

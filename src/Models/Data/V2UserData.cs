@@ -135,8 +135,8 @@ public class WrapupTimerData
 
     /// <summary>
     /// Defaults to 1 minute, so a record built without this value gets a one-minute duration rather
-    /// than zero.
+    /// than zero. Always written, so a zero that is sent stays zero.
     /// </summary>
-    [DataMember(Order = 2)]
+    [DataMember(Order = 2, IsRequired = true)]
     public int CurrentDurationMinutes { get; set; } = 1;
 }

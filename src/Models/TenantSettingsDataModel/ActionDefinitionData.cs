@@ -9,11 +9,10 @@ namespace CYVITIX.Uam.Contract.Models.TenantSettingsDataModel
     public class ActionDefinitionData
     {
         /// <summary>
-        /// The converter given to the Newtonsoft attribute is the System.Text.Json type, which
-        /// Newtonsoft cannot use as its converter.
+        /// Newtonsoft writes and reads the action type as its name.
         /// </summary>
         [DataMember(Order = 1)]
-        [Newtonsoft.Json.JsonConverter(typeof(JsonStringEnumConverter))]
+        [Newtonsoft.Json.JsonConverter(typeof(Newtonsoft.Json.Converters.StringEnumConverter))]
         public ActionType? ActionType { get; set; }
 
         [DataMember(Order = 2)]

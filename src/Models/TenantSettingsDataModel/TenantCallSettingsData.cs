@@ -18,14 +18,13 @@ public class TenantCallSettingsData
     [DataMember(Order = 1)]
     public int? CallWaitingTimeOutInSeconds { get; set; } = 60;
 
+    [DataMember(Order = 2)]
+    public string? CallWaitingMessage { get; set; }
+
     /// <summary>
     /// Properties marked AttachSharedAccessToken are picked out by that attribute, so removing it
     /// from a URL-like member changes how that value is treated.
     /// </summary>
-    [DataMember(Order = 2)]
-    [AttachSharedAccessToken]
-    public string? CallWaitingMessage { get; set; }
-
     [DataMember(Order = 3)]
     [AttachSharedAccessToken]
     public string? CallWaitingMessageAudioUrl { get; set; }
