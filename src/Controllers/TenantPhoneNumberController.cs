@@ -89,23 +89,20 @@ public class TenantPhoneNumberController : ApiController
     [ProducesResponseType(typeof(UamGenericResponse<TenantPhoneNumberUpdateResponse>), 200)]
     [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
     [ProducesResponseType(401)]
-    public async Task<IActionResult> SetUserLicenseType([FromBody] AssignPhoneNumberRequest request, CancellationToken cancellationToken = default)
+    public async Task<IActionResult> AssignPhoneNumber([FromBody] AssignPhoneNumberRequest request, CancellationToken cancellationToken = default)
     {
         var service = await this._tenantPhoneNumberServiceDicovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);
 
         if (service == null)
         {
-            return FormatResponse(new ServiceNotAvaliableResponse(nameof(ITenantPhoneNumberService)), nameof(SetUserLicenseType));
+            return FormatResponse(new ServiceNotAvaliableResponse(nameof(ITenantPhoneNumberService)), nameof(AssignPhoneNumber));
         }
 
         var callContext = ConfigureCallContext(_requestData, cancellationToken);
 
-        // The method name differs from the operation it performs. The name passed to the formatter
-        // is this method's own name, so responses and logs use `SetUserLicenseType` for assign
-        // calls.
         var response = await service.AssignPhoneNumber(request, callContext).ConfigureAwait(false);
 
-        return FormatDataResponse(response, nameof(SetUserLicenseType));
+        return FormatDataResponse(response, nameof(AssignPhoneNumber));
     }
 
     /// <summary>
