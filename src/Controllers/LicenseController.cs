@@ -63,9 +63,9 @@ namespace cyvitix.uam.contract.Controllers
             // The call context is built only after the service is found. It links the client's
             // cancellation token to the back-end call, so an aborted HTTP request can cancel the
             // call.
-            var ct = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
 
-            var response = await service.GetLicenseDetails(request, ct).ConfigureAwait(false);
+            var response = await service.GetLicenseDetails(request, callContext).ConfigureAwait(false);
             return FormatListResponse(response, nameof(GetLicenses));
         }
 
@@ -87,8 +87,8 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(IUamService)), nameof(SetUserLicenseType));
             }
 
-            var ct = ConfigureCallContext(_requestData, cancellationToken);
-            var response = await service.UpdateUserLicenseType(request, ct).ConfigureAwait(false);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
+            var response = await service.UpdateUserLicenseType(request, callContext).ConfigureAwait(false);
             return FormatListResponse(response, nameof(SetUserLicenseType));
         }
 
@@ -109,9 +109,9 @@ namespace cyvitix.uam.contract.Controllers
             }
 
             var request = new GetTenantLicenseInfoRequest();
-            var ct = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
 
-            var response = await service.GetTenantLicenseInfo(request, ct).ConfigureAwait(false);
+            var response = await service.GetTenantLicenseInfo(request, callContext).ConfigureAwait(false);
             // A single allocation object comes back, so the data formatter is used rather than the
             // list formatter.
             return FormatDataResponse(response, nameof(GetTenantLicenseInfo));
@@ -133,8 +133,8 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(IUamService)), nameof(EnableLicenseFeature));
             }
 
-            var ct = ConfigureCallContext(_requestData, cancellationToken);
-            var response = await service.EnableLicenseFeature(featureEnableSettingsRequest, ct).ConfigureAwait(false);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
+            var response = await service.EnableLicenseFeature(featureEnableSettingsRequest, callContext).ConfigureAwait(false);
             return FormatDataResponse(response, nameof(EnableLicenseFeature));
         }
 
@@ -155,8 +155,8 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(ILicenseService)), nameof(CreateLicense));
             }
 
-            var ct = ConfigureCallContext(_requestData, cancellationToken);
-            var response = await service.CreateLicense(request, ct).ConfigureAwait(false);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
+            var response = await service.CreateLicense(request, callContext).ConfigureAwait(false);
             return FormatDataResponse(response, nameof(CreateLicense));
         }
 
@@ -178,8 +178,8 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(ILicenseService)), nameof(UpdateLicense));
             }
 
-            var ct = ConfigureCallContext(_requestData, cancellationToken);
-            var response = await service.UpdateLicense(request, ct).ConfigureAwait(false);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
+            var response = await service.UpdateLicense(request, callContext).ConfigureAwait(false);
             return FormatDataResponse(response, nameof(UpdateLicense));
         }
     }

@@ -50,12 +50,12 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(IUamService)), nameof(GetTenantCallDispositions));
             }
 
-            var ct = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
             // This request object is always sent empty. No client input reaches it, so the call
             // context is the only thing that sets scope.
             var request = new AddCallDispositionRequest();
 
-            var response = await service.GetTenantCallDispositions(request, ct).ConfigureAwait(false);
+            var response = await service.GetTenantCallDispositions(request, callContext).ConfigureAwait(false);
             return FormatListResponse(response, nameof(GetTenantCallDispositions));
         }
 
@@ -72,9 +72,9 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(IUamService)), nameof(AddCallDisposition));
             }
 
-            var ct = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
 
-            var response = await service.AddCallDisposition(request, ct).ConfigureAwait(false);
+            var response = await service.AddCallDisposition(request, callContext).ConfigureAwait(false);
             return FormatListResponse(response, nameof(AddCallDisposition));
         }
 
@@ -90,9 +90,9 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(IUamService)), nameof(UpdateCallDisposition));
             }
 
-            var ct = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
 
-            var response = await service.UpdateCallDisposition(request, ct).ConfigureAwait(false);
+            var response = await service.UpdateCallDisposition(request, callContext).ConfigureAwait(false);
             return FormatListResponse(response, nameof(UpdateCallDisposition));
         }
 
@@ -110,9 +110,9 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(IUamService)), nameof(ChangePosition));
             }
 
-            var ct = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
 
-            var response = await service.ChangePosition(request, ct).ConfigureAwait(false);
+            var response = await service.ChangePosition(request, callContext).ConfigureAwait(false);
             return FormatListResponse(response, nameof(ChangePosition));
         }
 
@@ -132,9 +132,9 @@ namespace cyvitix.uam.contract.Controllers
 
             // The context is built after discovery succeeds, the same order as every other action,
             // so a missing service never reaches the back-end call.
-            var ct = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
 
-            var response = await service.DeleteCallDisposition(request, ct).ConfigureAwait(false);
+            var response = await service.DeleteCallDisposition(request, callContext).ConfigureAwait(false);
             return FormatListResponse(response, nameof(DeleteCallDisposition));
         }
     }

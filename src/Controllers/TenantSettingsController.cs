@@ -92,13 +92,13 @@ namespace cyvitix.uam.contract.Controllers
 
             // Each back-end call gets the request data and this request's cancellation token, so
             // an aborted HTTP request can also cancel the downstream call.
-            var by = ConfigureCallContext(_requestData, cancellationToken);
-            var ct = new GetTenantSettingsRequest
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
+            var request = new GetTenantSettingsRequest
             {
                 TenantCode = resolvedTenantCode,
             };
 
-            var response = await serviceInstance.GetTenantSettingsAsync(ct, by)
+            var response = await serviceInstance.GetTenantSettingsAsync(request, callContext)
                 .ConfigureAwait(false);
 
             // Data responses go through FormatDataResponse. The action-definition endpoints use
@@ -141,11 +141,11 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(ITenantSettingsService)), nameof(this.GetTenantPhoneNumbers));
             }
 
-            var by = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
             // Skip and top are passed on unchanged, with no range check in this controller.
             // Leaving both out asks for the first 100 records; skip=200 and top=50 asks for
             // records 201 to 250. A filter missing from the query is passed on as null.
-            var ct = new GetTenantPhoneNumbersRequest
+            var request = new GetTenantPhoneNumbersRequest
             {
                 TenantCode = tenantCode,
                 Skip = skip,
@@ -154,7 +154,7 @@ namespace cyvitix.uam.contract.Controllers
                 AllocationType = allocationType,
             };
 
-            var response = await serviceInstance.GetTenantPhoneNumbersAsync(ct, by)
+            var response = await serviceInstance.GetTenantPhoneNumbersAsync(request, callContext)
                 .ConfigureAwait(false);
 
             return this.FormatDataResponse(response, nameof(this.GetTenantPhoneNumbers));
@@ -187,16 +187,16 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(ITenantSettingsService)), nameof(this.GetDialOutPhoneNumbers));
             }
 
-            var by = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
             // The phone-number request type is reused here with only ClientType set. TenantCode,
             // Skip, Top and the filters keep whatever defaults the request type gives them.
             // Leaving clientType out of the query sends "Pbx".
-            var ct = new GetTenantPhoneNumbersRequest
+            var request = new GetTenantPhoneNumbersRequest
             {
                 ClientType = clientType,
             };
 
-            var response = await serviceInstance.GetDialOutNumbersAsync(ct, by)
+            var response = await serviceInstance.GetDialOutNumbersAsync(request, callContext)
                 .ConfigureAwait(false);
 
             return this.FormatDataResponse(response, nameof(this.GetDialOutPhoneNumbers));
@@ -229,14 +229,14 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(ITenantSettingsService)), nameof(this.DeleteCompanyLogo));
             }
 
-            var by = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
             // The tenant code comes from the route. The request body is not read for this delete.
-            var ct = new DeleteCompanyLogoRequest
+            var request = new DeleteCompanyLogoRequest
             {
                 TenantCode = tenantCode,
             };
 
-            var response = await serviceInstance.DeleteCompanyLogoAsync(ct, by)
+            var response = await serviceInstance.DeleteCompanyLogoAsync(request, callContext)
                 .ConfigureAwait(false);
 
             return this.FormatDataResponse(response, nameof(this.DeleteCompanyLogo));
@@ -269,10 +269,10 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(ITenantSettingsService)), nameof(this.CreateTenantSettings));
             }
 
-            var by = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
             // The form-bound payload is passed on as-is, with no mapping, so its fields must match
             // what the service contract expects.
-            var response = await serviceInstance.CreateTenantSettingsAsync(request, by)
+            var response = await serviceInstance.CreateTenantSettingsAsync(request, callContext)
                 .ConfigureAwait(false);
 
             return this.FormatDataResponse(response, nameof(this.CreateTenantSettings));
@@ -305,19 +305,17 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(ITenantSettingsService)), nameof(this.UpdateTenantById));
             }
 
-            var by = ConfigureCallContext(_requestData, cancellationToken);
-
-            request.CallSettings = request.CallSettings;
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
 
             // Only Tenant and CallSettings are copied into the command. Any other field added to
             // the request body has to be mapped here, or it is dropped.
-            var ct = new UpdateTenantSettingsRequestCommand
+            var command = new UpdateTenantSettingsRequestCommand
             {
                 TenantSettings = request.Tenant,
                 CallSettings = request.CallSettings,
             };
 
-            var response = await serviceInstance.UpdateTenantSettings(ct, by)
+            var response = await serviceInstance.UpdateTenantSettings(command, callContext)
                 .ConfigureAwait(false);
 
             return this.FormatDataResponse(response, nameof(this.UpdateTenantById));
@@ -352,17 +350,17 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(ITenantSettingsService)), nameof(this.SetActiveVoicemail));
             }
 
-            var by = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
 
             // The voicemail routes use the tenant id, not the tenant code, and are not under
             // settings/. So the route value has to be the id form that the service expects.
-            var ct = new SetActiveVoicemailTenantRequest
+            var request = new SetActiveVoicemailTenantRequest
             {
                 TenantId = tenantId,
                 VoicemailId = voicemailId,
             };
 
-            var response = await serviceInstance.SetActiveVoicemailAsync(ct, by)
+            var response = await serviceInstance.SetActiveVoicemailAsync(request, callContext)
                 .ConfigureAwait(false);
 
             return this.FormatDataResponse(response, nameof(this.SetActiveVoicemail));
@@ -397,18 +395,18 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(ITenantSettingsService)), nameof(this.UpdateBusinessHours));
             }
 
-            var by = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
 
             // The tenant code always comes from the route, never from the body. The body supplies
             // only the time slots and the local time-zone id.
-            var ct = new UpdateBusinessHoursRequestCommand
+            var command = new UpdateBusinessHoursRequestCommand
             {
                 TenantCode = tenantCode,
                 Timeslots = request.TimeSlots,
                 LocalTimezoneId = request.LocalTimezoneId,
             };
 
-            var response = await serviceInstance.UpdateBusinessHoursAsync(ct, by)
+            var response = await serviceInstance.UpdateBusinessHoursAsync(command, callContext)
                 .ConfigureAwait(false);
 
             return this.FormatDataResponse(response, nameof(this.UpdateBusinessHours));
@@ -443,18 +441,18 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(ITenantSettingsService)), nameof(this.UpdateSmsHeader));
             }
 
-            var by = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
 
             // Id comes from the body and the tenant code from the route. A client therefore cannot
             // redirect the update to another tenant through the body.
-            var ct = new UpdateSmsHeaderRequestCommand
+            var command = new UpdateSmsHeaderRequestCommand
             {
                 Id = request.Id,
                 TenantCode = tenantCode,
                 SmsHeader = request.SmsHeader,
             };
 
-            var response = await serviceInstance.UpdateSmsHeaderAsync(ct, by)
+            var response = await serviceInstance.UpdateSmsHeaderAsync(command, callContext)
                 .ConfigureAwait(false);
 
             return this.FormatDataResponse(response, nameof(this.UpdateSmsHeader));
@@ -490,11 +488,11 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(ITenantSettingsService)), nameof(this.UpdateUserStatuses));
             }
 
-            var by = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
 
             // As with the SMS header, the tenant code comes only from the route and the record id
             // from the body.
-            var ct = new UpdateUserStatusesRequestCommand
+            var command = new UpdateUserStatusesRequestCommand
             {
                 Id = request.Id,
                 TenantCode = tenantCode,
@@ -506,7 +504,7 @@ namespace cyvitix.uam.contract.Controllers
             // response that fails before this point.
             this.Response.Headers["Deprecation"] = "true";
 
-            var response = await serviceInstance.UpdateUserStatusesAsync(ct, by)
+            var response = await serviceInstance.UpdateUserStatusesAsync(command, callContext)
                 .ConfigureAwait(false);
 
             return this.FormatDataResponse(response, nameof(this.UpdateUserStatuses));
@@ -602,17 +600,17 @@ namespace cyvitix.uam.contract.Controllers
                     nameof(this.GetActionDefinitions));
             }
 
-            var by = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
             // Only one page is requested: a null continuation token starts at the beginning, and
             // no later page is fetched. At most 100 definitions come back from this endpoint,
             // whatever the service holds.
-            var ct = new GetActionDefinitionRequest
+            var request = new GetActionDefinitionRequest
             {
                 ContinuationToken = null,
                 RequestedItems = 100,
             };
 
-            var response = await serviceInstance.GetActionDefinitionsAsync(ct, by)
+            var response = await serviceInstance.GetActionDefinitionsAsync(request, callContext)
                 .ConfigureAwait(false);
 
             return this.FormatListResponse(response, nameof(this.GetActionDefinitions));
@@ -646,11 +644,11 @@ namespace cyvitix.uam.contract.Controllers
                     nameof(this.CreateActionDefinitions));
             }
 
-            var by = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
 
             // The bulk payload is passed on without mapping. The list response wraps whatever the
             // service returns for the created items.
-            var response = await serviceInstance.CreateActionDefinitionsAsync(request, by)
+            var response = await serviceInstance.CreateActionDefinitionsAsync(request, callContext)
                 .ConfigureAwait(false);
 
             return this.FormatListResponse(response, nameof(this.CreateActionDefinitions));
@@ -686,10 +684,10 @@ namespace cyvitix.uam.contract.Controllers
                     nameof(this.UpdateActionDefinitions));
             }
 
-            var by = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
 
             // As with create, the bulk update payload goes to the service as it was received.
-            var response = await serviceInstance.UpdateActionDefinitionsAsync(request, by)
+            var response = await serviceInstance.UpdateActionDefinitionsAsync(request, callContext)
                 .ConfigureAwait(false);
 
             return this.FormatListResponse(response, nameof(this.UpdateActionDefinitions));
@@ -724,17 +722,17 @@ namespace cyvitix.uam.contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(ITenantSettingsService)), nameof(this.DeleteVoicemail));
             }
 
-            var by = ConfigureCallContext(_requestData, cancellationToken);
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
 
             // This uses the same tenant-id and voicemail-id pair as the set-active route, so the
             // two routes name a voicemail the same way.
-            var ct = new DeleteTenantVoicemailRequest
+            var request = new DeleteTenantVoicemailRequest
             {
                 TenantId = tenantId,
                 VoicemailId = voicemailId,
             };
 
-            var response = await serviceInstance.DeleteVoicemailAsync(ct, by)
+            var response = await serviceInstance.DeleteVoicemailAsync(request, callContext)
                 .ConfigureAwait(false);
 
             return this.FormatDataResponse(response, nameof(this.DeleteVoicemail));
@@ -797,8 +795,8 @@ namespace cyvitix.uam.contract.Controllers
             // The call context is built after buffering, but the same cancellation token already
             // covers the copy above. A cancelled request stops during the read and never reaches
             // the service.
-            var by = ConfigureCallContext(_requestData, cancellationToken);
-            var response = await tenantSettingsService.UploadVoicemailAsync(uploadRequest, by)
+            var callContext = ConfigureCallContext(_requestData, cancellationToken);
+            var response = await tenantSettingsService.UploadVoicemailAsync(uploadRequest, callContext)
                 .ConfigureAwait(false);
 
             return this.FormatDataResponse(response, nameof(this.UploadVoicemail));
