@@ -433,8 +433,8 @@ public class TenantCallSettingsController(
     {
       // These arrays are first used as read buffers of one chunk each. Each is then replaced by
       // the whole file's bytes, or by null when no file was sent.
-      var file1Bytes = new byte[FileUploadChunkSize];
-      var file2Bytes = new byte[FileUploadChunkSize];
+      var audioBytes = new byte[FileUploadChunkSize];
+      var musicBytes = new byte[FileUploadChunkSize];
 
       if (waitingRequest.Audio is not null)
       {
@@ -443,19 +443,19 @@ public class TenantCallSettingsController(
         int bytesRead;
         // A read may return fewer bytes than the buffer holds, so only bytesRead bytes are copied
         // each time. A return of 0 ends the loop at end of stream.
-        while ((bytesRead = await stream.ReadAsync(file1Bytes, 0, file1Bytes.Length).ConfigureAwait(false)) > 0)
+        while ((bytesRead = await stream.ReadAsync(audioBytes, 0, audioBytes.Length).ConfigureAwait(false)) > 0)
         {
-          await memoryStream.WriteAsync(file1Bytes, 0, bytesRead).ConfigureAwait(false);
+          await memoryStream.WriteAsync(audioBytes, 0, bytesRead).ConfigureAwait(false);
         }
 
         // ToArray copies the full content. From here the array's length is the file's length, not
         // the chunk size.
-        file1Bytes = memoryStream.ToArray();
+        audioBytes = memoryStream.ToArray();
       }
       else
       {
         // Null, not an empty array, marks that no waiting audio was supplied.
-        file1Bytes = null;
+        audioBytes = null;
       }
 
       // Same steps as above for the waiting-music file, using the second buffer.
@@ -464,26 +464,26 @@ public class TenantCallSettingsController(
         await using var stream = waitingRequest.WaitingMusic.OpenReadStream();
         await using var memoryStream = new MemoryStream();
         int bytesRead;
-        while ((bytesRead = await stream.ReadAsync(file2Bytes, 0, file2Bytes.Length).ConfigureAwait(false)) > 0)
+        while ((bytesRead = await stream.ReadAsync(musicBytes, 0, musicBytes.Length).ConfigureAwait(false)) > 0)
         {
-          await memoryStream.WriteAsync(file2Bytes, 0, bytesRead).ConfigureAwait(false);
+          await memoryStream.WriteAsync(musicBytes, 0, bytesRead).ConfigureAwait(false);
         }
 
-        file2Bytes = memoryStream.ToArray();
+        musicBytes = memoryStream.ToArray();
       }
       else
       {
-        file2Bytes = null;
+        musicBytes = null;
       }
 
       // Here the message travels in the command body rather than in a header. It still goes
       // through CleanHeader like the header-borne messages.
       var command = new UpdateCallWaitingMessageAndAudioRequestCommand
       {
-        Audio                     = file1Bytes,
+        Audio                     = audioBytes,
         Message                   = waitingRequest.Message?.CleanHeader(),
         CallWaitingTimeOutInSeconds = waitingRequest.CallWaitingTimeOutInSeconds,
-        WaitingMusic              = file2Bytes,
+        WaitingMusic              = musicBytes,
       };
 
       var response = await tenantCallSettingsService.UpdateCallWaitingDetailsAsync(command, context).ConfigureAwait(false);
@@ -694,27 +694,25 @@ public class TenantCallSettingsController(
   {
     try
     {
-      // The first buffer holds the menu audio and the second the welcome audio. The command below
-      // depends on this pairing.
-      var file1Bytes = new byte[FileUploadChunkSize];
-      var file2Bytes = new byte[FileUploadChunkSize];
+      var menuBytes = new byte[FileUploadChunkSize];
+      var welcomeBytes = new byte[FileUploadChunkSize];
 
       if (routingRequest?.AutoAttendantMenuRequest?.Audio is not null)
       {
         await using var stream = routingRequest?.AutoAttendantMenuRequest?.Audio.OpenReadStream();
         await using var memoryStream = new MemoryStream();
         int bytesRead;
-        while ((bytesRead = await stream.ReadAsync(file1Bytes, 0, file1Bytes.Length).ConfigureAwait(false)) > 0)
+        while ((bytesRead = await stream.ReadAsync(menuBytes, 0, menuBytes.Length).ConfigureAwait(false)) > 0)
         {
-          await memoryStream.WriteAsync(file1Bytes, 0, bytesRead).ConfigureAwait(false);
+          await memoryStream.WriteAsync(menuBytes, 0, bytesRead).ConfigureAwait(false);
         }
 
-        file1Bytes = memoryStream.ToArray();
+        menuBytes = memoryStream.ToArray();
       }
       else
       {
         // Null marks that no menu audio was supplied.
-        file1Bytes = null;
+        menuBytes = null;
       }
 
       if (routingRequest?.AutoAttendantWelcomeRequest?.Audio is not null)
@@ -725,17 +723,17 @@ public class TenantCallSettingsController(
 
         int bytesRead;
 
-        while ((bytesRead = await stream.ReadAsync(file2Bytes, 0, file2Bytes.Length).ConfigureAwait(false)) > 0)
+        while ((bytesRead = await stream.ReadAsync(welcomeBytes, 0, welcomeBytes.Length).ConfigureAwait(false)) > 0)
         {
-          await memoryStream.WriteAsync(file2Bytes, 0, bytesRead).ConfigureAwait(false);
+          await memoryStream.WriteAsync(welcomeBytes, 0, bytesRead).ConfigureAwait(false);
         }
 
-        file2Bytes = memoryStream.ToArray();
+        welcomeBytes = memoryStream.ToArray();
       }
       else
       {
         // Null marks that no welcome audio was supplied.
-        file2Bytes = null;
+        welcomeBytes = null;
       }
 
       // Headers are added after both files are read. Only their presence before the remote call
@@ -756,8 +754,8 @@ public class TenantCallSettingsController(
       // messages come from the menu and welcome sub-requests.
       var command = new UpdateCallRoutingSettingsRequestCommand
       {
-        MenuAudio                       = file1Bytes,
-        WelcomeAudio                    = file2Bytes,
+        MenuAudio                       = menuBytes,
+        WelcomeAudio                    = welcomeBytes,
         MenuMessage                     = routingRequest?.AutoAttendantMenuRequest?.Message?.CleanHeader(),
         WelcomeMessage                  = routingRequest?.AutoAttendantWelcomeRequest?.Message?.CleanHeader(),
         RCAutoAttendantWelcomeMessage   = routingRequest?.RCAutoAttendantWelcomeMessage?.CleanHeader(),
